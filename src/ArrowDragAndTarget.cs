@@ -7,7 +7,7 @@ using UnityEngine;
 public class ArrowDragAndTarget : MonoBehaviour {
 
 	public float _pullBackSenstivity;
-	public InputHandler _inputHandler;
+	public InputCont _inputHandler;
 
 	protected Transform mArrow;
 
@@ -145,7 +145,7 @@ public class ArrowDragAndTarget : MonoBehaviour {
 	void Update()
 	{
         // Input is processed only while the game is running and it is the board's turn.
-        if (GameManager.instance._gameCurrentStatus == GameManager.eGameStatus.RUNNING && mBoardLevel._currentLevelStatus == BoardLevelManager.eLevelStatus.BOARD_TURN){
+        if (GameManager.instance._gameCurrentStatus == GameManager.eGameStatus.RUNNING && mBoardLevel._currentLevelStatus == BoardLevelManager.eLEVELSTATUS.ReachedNextLevel){
             // A new touch cannot restart the draw while the release reset is still playing.
             if (_inputHandler.isTouchBegan() && meArrowState != eArrowStates.RELEASE)
             {

@@ -246,7 +246,7 @@ public class ChallengeManager : MonoBehaviour
 		// On the last arrow, Fun mode ends the game, and challenge mode without a time limit
 		// decides complete or not complete.
 		if (mintUsedWeopon == _weoponLimit) {
-			if (GameManager.instance._currentGameMode == GameManager.eGameMode.FunMode) {
+			if (GameManager.instance._currentGameMode == GameManager.eGameMode.ClassicMode) {
 				GameManager.instance.SetGameStatus (GameManager.eGameStatus.GameOver);
 			} else {
 				if (GameManager.instance._currentGameMode == GameManager.eGameMode.ChallengeMode && _timeLimit <= 0) {
@@ -293,7 +293,7 @@ public class ChallengeManager : MonoBehaviour
 			Debug.Log ("AddArreow");
 		}
 		if (mintUsedWeopon == _weoponLimit) {
-			if (GameManager.instance._currentGameMode == GameManager.eGameMode.FunMode) {
+			if (GameManager.instance._currentGameMode == GameManager.eGameMode.ClassicMode) {
 				GameManager.instance._gameFinish = true;
 				GameManager.instance.SetGameStatus (GameManager.eGameStatus.GameOver);
 			} else {

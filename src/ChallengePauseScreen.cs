@@ -1,7 +1,6 @@
 #region NameSpaces
 
 using UnityEngine;
-using Games.Services;
 
 #endregion
 

@@ -30,6 +30,10 @@ public class GameManager : MonoBehaviour
 		ChallengeMode,
 		
 	}
+	public enum eGameScene
+	{
+		Game = 2,
+	}
 	public enum eArrowSelection
 	{
 		NormalArrow,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.Services;
 
 public class LevelCompletionScreen : GUIItemsManager
 {

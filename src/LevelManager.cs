@@ -19,6 +19,7 @@ public class LevelManager : MonoBehaviour {
 	public float[] _stageBasedGravity;
 	
 	void Start () {
+		baseInit();
 	}
 	
 	

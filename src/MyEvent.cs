@@ -11,6 +11,7 @@ public class MyEvent : MonoBehaviour {
 	public static MyEvent instances;
 	 
     void Awake(){
+		baseInit();
 	}
 	
 	// Update is called once per frame
@@ -19,7 +20,6 @@ public class MyEvent : MonoBehaviour {
 	}
 	
 	public void baseInit(){
-		// instances stays null until this runs; Awake leaves it unset.
 		instances = this;
 	}
 }

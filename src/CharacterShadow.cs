@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>The archer's shadow.</summary>
+public class CharacterShadow : MonoBehaviour
+{
+}
