@@ -13,6 +13,7 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Host.RegisterScene(0, Menu);
+		Host.RegisterScene(1, Classic);
 	}
 
 	public static void Menu()

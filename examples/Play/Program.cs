@@ -89,7 +89,8 @@ public static class Program
 	{
 		Host.MouseDown(x1, y1);
 		Advance(0);
-		const int steps = 30;
+		// A frame a 10 pixels of the way, as a finger moves.
+		int steps = System.Math.Max(1, (int)(System.Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1)) / 10));
 		for (int i = 1; i <= steps; i++)
 		{
 			Host.MouseMove(x1 + (x2 - x1) * i / steps, y1 + (y2 - y1) * i / steps);
@@ -105,7 +106,7 @@ public static class Program
 		foreach (GameObject o in Host.SceneObjects.Where(o => o.activeInHierarchy))
 		{
 			GUIText t = o.guiText;
-			if (t != null && t.enabled && t.text != "") Console.WriteLine("text " + o.name + ": " + t.text.Replace("\n", " "));
+			if (t != null && t.enabled && t.color.a > 0 && t.text != "") Console.WriteLine("text " + o.name + ": " + t.text.Replace("\n", " "));
 		}
 		Console.WriteLine("prefs: " + string.Join(", ", Host.Prefs.Select(p => p.Key + "=" + p.Value)));
 		Console.WriteLine("platform: " + string.Join(", ", ExternalInterfaceHandler.Instance.Requests));

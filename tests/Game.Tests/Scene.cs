@@ -5,13 +5,19 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class Scene
+public abstract class Scene : System.IDisposable
 {
 	protected Scene()
 	{
 		Host.Reset();
 		ExternalInterfaceHandler.Reset();
 		Scenes.Register();
+	}
+
+	/// <summary>A script that threw (the player would log it and go on) fails the test.</summary>
+	public void Dispose()
+	{
+		Assert.Empty(Host.Errors.Select(e => e.GetType().Name + ": " + e.Message + e.StackTrace));
 	}
 
 	protected static ExternalInterfaceHandler Platform { get { return ExternalInterfaceHandler.Instance; } }
@@ -39,6 +45,13 @@ public abstract class Scene
 		Host.MouseUp(r.x + r.width / 2, r.y + r.height / 2);
 		Host.Frame();
 		Host.Run(seconds);
+	}
+
+	/// <summary>Runs frames until the condition holds (at most 5 s).</summary>
+	protected static void RunUntil(System.Func<bool> condition)
+	{
+		for (int i = 0; i < 300 && !condition(); i++) Host.Frame();
+		Assert.True(condition());
 	}
 
 	protected static void Back(float seconds = 0.5f)
