@@ -74,9 +74,9 @@ public static partial class Scenes
 		rules._enviromentTagsToCheck = new[] { "Ground" };
 		rules._boardTagsToCheck = new[] { "Board" };
 		rules._apples = new GameObject[0];
-		rules._challengeText = challenge ? "" : "Classic: 10 arrows, score all you can";
+		rules._challengeText = challenge ? "Meet the challenge!" : "Classic: 10 arrows, score all you can";
 		rules._challengeDisplay = ChallengeDisplayPrefab();
-		if (challenge) ChallengeRules(lm, timer);
+		if (challenge) ChallengeRules(lm, timer, arrowsLeft);
 
 		// The HUD's super-arrow counter, the power bar and the archer with the bow.
 		GameObject controls = Obj("ControlsManager");
@@ -188,15 +188,23 @@ public static partial class Scenes
 
 	static GUIItemsManager[] MainScreens(bool challenge, AudioClip click)
 	{
+		PauseButton pauseButton = Screen<PauseButton>("PauseButton");
+		Button(pauseButton.gameObject, "Pause", 10, 280, 40, 30);
+		pauseButton._buttonPressClip = click;
+		ShopPageScreen shop = Shop("ShopPage", click);
+		shop._loadingScene = "ClassicModeGameOverScreen";
+		shop._secondloading = "ChallengeModeNotComplete";
+		var common = new GUIItemsManager[] { pauseButton, Loading("LoadingScreen"), shop, Screen<TransparentScreen>("TransparentScreen") };
+		return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(challenge ? ChallengeScreens(click) : ClassicScreens(click), common));
+	}
+
+	static GUIItemsManager[] ClassicScreens(AudioClip click)
+	{
 		ClassicModeLoading begin = Screen<ClassicModeLoading>("ClassicModeLoading");
 		GameObject hint = Text(begin.gameObject, "ClassicHint", "Drag right to pull, release to shoot", 240, 200).gameObject;
 		begin._child = new[] { hint.transform };
 		Button(begin.gameObject, "StartGameButton", 180, 120, 120, 40);
 		begin._buttonPressClip = click;
-
-		PauseButton pauseButton = Screen<PauseButton>("PauseButton");
-		Button(pauseButton.gameObject, "Pause", 10, 280, 40, 30);
-		pauseButton._buttonPressClip = click;
 
 		PauseScreen pause = Screen<PauseScreen>("Pause Screen");
 		GameObject p = pause.gameObject;
@@ -224,10 +232,7 @@ public static partial class Scenes
 		over._coinsText = Text(o, "CoinsText", "", 400, 300);
 		Add<ShowTotalCoins>(over._coinsText.gameObject);
 		over._buttonPressClip = click;
-
-		ShopPageScreen shop = Shop("ShopPage", click);
-		shop._loadingScene = "ClassicModeGameOverScreen";
-		return new GUIItemsManager[] { begin, pauseButton, pause, over, Loading("LoadingScreen"), shop, Screen<TransparentScreen>("TransparentScreen") };
+		return new GUIItemsManager[] { begin, pause, over };
 	}
 
 	static ArrowPowerUpEvent ArrowPowerUp(AudioClip click)

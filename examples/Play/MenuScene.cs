@@ -14,6 +14,7 @@ public static partial class Scenes
 	{
 		Host.RegisterScene(0, Menu);
 		Host.RegisterScene(1, Classic);
+		Host.RegisterScene(2, Challenge);
 	}
 
 	public static void Menu()

@@ -7,7 +7,10 @@ using Xunit;
 
 public abstract class Scene : System.IDisposable
 {
-	protected Scene()
+	protected Scene() { Fresh(); }
+
+	/// <summary>A new start: nothing stored, no objects, the platform forgotten.</summary>
+	protected static void Fresh()
 	{
 		Host.Reset();
 		ExternalInterfaceHandler.Reset();
