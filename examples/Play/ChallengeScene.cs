@@ -82,7 +82,7 @@ public static partial class Scenes
 		pause._buttonPressClip = click;
 
 		challengeResultEvent done = Result("ChallengeModeComplete", click);
-		Add<ChallengeComplete>(done.gameObject)._reviewCounter = 5;
+		Add<ChallengeComplete>(done.gameObject)._reviewCounter = 3;
 		done._reward = Text(done.gameObject, "RewardValue", "", 240, 210);
 		CheckLockChallenge last = Add<CheckLockChallenge>(Find(done, "NextButton"));
 		last.check = true;

@@ -7,6 +7,12 @@ public class ChallengeTests : GameScene
 	static bool Completes(int n, params float[] shots)
 	{
 		Fresh();
+		return Plays(n, shots);
+	}
+
+	/// <summary>Challenge n with what is stored now, the given shots, then its result.</summary>
+	internal static bool Plays(int n, params float[] shots)
+	{
 		PlayerPrefs.SetInt("CurrentChallenge", n);
 		StartGame(2);
 		foreach (float y in shots)

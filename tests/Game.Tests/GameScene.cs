@@ -12,7 +12,11 @@ public abstract class GameScene : Scene
 		// As the menu leaves it for the loading screen.
 		PlayerPrefs.SetInt("LevelToLoad", scene);
 		Load(scene, 0.5f);
-		Click("StartGameButton", 1f);
+		// A restart (Restart=1) starts the game with the scene.
+		if (Find("StartGameButton") != null)
+			Click("StartGameButton", 1f);
+		else
+			Host.Run(1f);
 	}
 
 	/// <summary>Presses left of the board, drags right over `frames` frames and lets go on the board's column.</summary>
