@@ -65,6 +65,15 @@ public class Joystick : MonoBehaviour {
 
 		// Captured after scaling, so ResetJoystick returns the thumb to its scaled home position.
 		defaultRect = gui.pixelInset;
+		// The thumb moves within half its size around its home, as CircularJoyStick2 sets it.
+		guiTouchOffset.x = defaultRect.width * 0.5f;
+		guiTouchOffset.y = defaultRect.height * 0.5f;
+		guiCenter.x = defaultRect.x + guiTouchOffset.x;
+		guiCenter.y = defaultRect.y + guiTouchOffset.y;
+		guiBoundary.min.x = defaultRect.x - guiTouchOffset.x;
+		guiBoundary.max.x = defaultRect.x + guiTouchOffset.x;
+		guiBoundary.min.y = defaultRect.y - guiTouchOffset.y;
+		guiBoundary.max.y = defaultRect.y + guiTouchOffset.y;
 		
 		ResetJoystick();
 		

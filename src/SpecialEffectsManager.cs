@@ -22,11 +22,14 @@ public class SpecialEffectsManager : MonoBehaviour
  	}
  	public void ShowRagDollEffects (RaycastHit mHit )
 	{
-		
+		// The arrow flew into the hit point, against the surface normal.
+		RagDollAnimation.instance.ApplyAnimation(mHit.collider.name, mHit.point, -mHit.normal, mHit.transform);
+		Instantiate(_bloodParticles, mHit.point, Quaternion.identity);
 	}
 	public void ShowAppleHitEffects (GameObject mHittedApple)
 	{
-		
+		// No hit direction reaches here, so the knocked-off copy just drops.
+		RagDollAnimation.instance.ApplyAnimation(mHittedApple.name, mHittedApple.transform.position, Vector3.zero, mHittedApple.transform);
    	}
 	public void ShowEnviromentHitEffects()
    	{
