@@ -1,0 +1,141 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Build;
+
+/// <summary>
+/// Apple levels: the classic scene with a stage layout of an apple to shoot and a character
+/// wearing one, and the level and stage result screens, as a scene would hold them.
+/// </summary>
+public class AppleLevelTests : GameScene
+{
+	const int AppleLevels = 8;
+	// Under the apple and into the character.
+	const float Character = 288;
+	static bool mLastLevel, mLastStage;
+
+	public AppleLevelTests()
+	{
+		Host.RegisterScene(AppleLevels, () =>
+		{
+			Scenes.Classic();
+			GameObject levelManager = GameObject.Find("/GameManager/LevelManager");
+			ChallengesLoader loader = levelManager.GetComponent<ChallengesLoader>();
+			loader._stageOne = new[] { Layout("AppleLevel1") };
+			loader._stageTwo = new[] { Layout("AppleLevel2"), Layout("AppleLevel2") };
+			ChallengeManager rules = levelManager.GetComponent<ChallengeManager>();
+			rules._targetToClear = 1;
+			rules._weoponLimit = 3;
+			rules._isLastLevel = mLastLevel;
+			rules._isLastStageLevel = mLastStage;
+			ScreenManager screens = GameObject.Find("ScreenManager").GetComponent<ScreenManager>();
+			screens._screens = screens._screens.Concat(new[] { Result<LevelCompletionScreen>("LevelCompleteScreen", "NextLevel"), Result<StageFinishScreen>("StageFinishScreen", "NextStage"), Result<StageFinishScreen>("LastStage_LastLevel_FinishScreen", "Menu") }).ToArray();
+		});
+	}
+
+	static GameObject Result<T>(string name, string next) where T : GUIItemsManager
+	{
+		T screen = Screen<T>(name);
+		GameObject s = screen.gameObject;
+		GUIText score = Text(s, "LevelScore", "", 240, 250), best = Text(s, "LevelBest", "", 240, 230);
+		typeof(T).GetField("_scoreText").SetValue(screen, score);
+		typeof(T).GetField("_bestScoreText").SetValue(screen, best);
+		foreach (string button in new[] { next, "Restart", "ResetGame", "Menu" }.Distinct())
+			Button(s, button, 60 + 100 * s.transform.childCount % 400, 60, 80, 40);
+		return s;
+	}
+
+	static GameObject Layout(string name)
+	{
+		GameObject layout = Host.Prefab(name);
+		GameObject ground = Obj("Ground", layout, 0, -0.5f, 6);
+		ground.tag = "Ground";
+		Add<Collider>(ground).size = new Vector3(4, 1, 40);
+		Rigidbody apple = Body(layout, "Apple1", "Apple", new Vector3(0, 1.5f, 5), new Vector3(0.3f, 0.3f, 0.3f));
+		Rigidbody character = Body(layout, "CharacterBody", "RagDoll", new Vector3(0, 0.8f, 8), new Vector3(0.4f, 0.8f, 0.4f));
+		Rigidbody worn = Body(layout, "HeadApple", "Apple", new Vector3(0.4f, 1.35f, 8), new Vector3(0.3f, 0.3f, 0.3f));
+		RagDollAnimation ragdoll = Add<RagDollAnimation>(layout);
+		ragdoll.bodies = new[] { character, worn };
+		ragdoll._apple = new[] { apple };
+		ragdoll._appleClone = Body(Host.Prefab("AppleClone"), null, null, Vector3.zero, new Vector3(0.3f, 0.3f, 0.3f)).transform;
+		ragdoll._appleClone.rigidbody.isKinematic = false;
+		ragdoll._appleForce = 5;
+		ragdoll._targetForce = 10;
+		return layout;
+	}
+
+	static Rigidbody Body(GameObject parent, string name, string tag, Vector3 at, Vector3 size)
+	{
+		GameObject go = name == null ? parent : Obj(name, parent, at.x, at.y, at.z);
+		if (tag != null) go.tag = tag;
+		Add<Collider>(go).size = size;
+		Add<Renderer>(go);
+		Rigidbody body = Add<Rigidbody>(go);
+		body.isKinematic = true;
+		return body;
+	}
+
+	void Begin(bool lastLevel, bool lastStage)
+	{
+		mLastLevel = lastLevel;
+		mLastStage = lastStage;
+		StartGame(AppleLevels);
+		Assert.NotNull(Find("AppleLevel1(Clone)"));
+	}
+
+	[Fact]
+	public void J29_ClearingTheAppleCompletesTheLevelAndNextLevelGoesOn()
+	{
+		Begin(false, false);
+		Shoot(Six);
+		Host.Run(0.5f);
+		Assert.True(IsOpen("LevelCompleteScreen"));
+		Assert.False(Find("Apple1").renderer.enabled);
+		Assert.NotNull(Find("AppleClone(Clone)"));
+		GameObject layout = Find("AppleLevel1(Clone)");
+		Click("NextLevel", 1f);
+		Assert.True(layout == null);
+		Assert.NotNull(Find("AppleLevel1(Clone)"));
+		Assert.NotNull(ArrowOnBow());
+		Assert.True(IsOpen("PauseButton"));
+		Assert.Equal(GameManager.eGameStatus.RUNNING, Status);
+	}
+
+	[Fact]
+	public void J29_TheLastLevelFinishesTheStageOrTheGame()
+	{
+		Begin(true, false);
+		Shoot(Six);
+		Host.Run(0.5f);
+		Assert.True(IsOpen("StageFinishScreen"));
+		// Outside scene 1 the next stage comes with the scene loaded again.
+		Click("NextStage", 1f);
+		Assert.Equal(1, PlayerPrefs.GetInt("SideViewStage"));
+		Assert.Null(Find("AppleLevel1(Clone)"));
+		Assert.NotNull(Find("AppleLevel2(Clone)"));
+		Assert.NotNull(ArrowOnBow());
+
+		Fresh();
+		Begin(true, true);
+		Shoot(Six);
+		Host.Run(0.5f);
+		Assert.True(IsOpen("LastStage_LastLevel_FinishScreen"));
+	}
+
+	[Fact]
+	public void J29_HittingTheCharacterFailsTheLevelAndTheApplesFall()
+	{
+		Begin(false, false);
+		Transform worn = Find("HeadApple").transform;
+		float height = worn.position.y;
+		Shoot(Character);
+		Host.Run(0.5f);
+		Assert.Equal(GameManager.eGameStatus.LEVEL_FAILED, Status);
+		Assert.True(IsOpen("ClassicModeGameOverScreen"));
+		Assert.True(Find("Apple1").renderer.enabled);
+		Assert.False(Find("CharacterBody").rigidbody.isKinematic);
+		Assert.False(worn.rigidbody.isKinematic);
+		Assert.True(worn.position.y < height);
+		Assert.NotNull(Find("BloodParticles(Clone)"));
+	}
+}
