@@ -14,7 +14,7 @@ public class AppleLevelTests : GameScene
 	const float Character = 288;
 	static bool mLastLevel, mLastStage;
 
-	public AppleLevelTests()
+	static void Register()
 	{
 		Host.RegisterScene(AppleLevels, () =>
 		{
@@ -79,6 +79,7 @@ public class AppleLevelTests : GameScene
 	{
 		mLastLevel = lastLevel;
 		mLastStage = lastStage;
+		Register();
 		StartGame(AppleLevels);
 		Assert.NotNull(Find("AppleLevel1(Clone)"));
 	}
