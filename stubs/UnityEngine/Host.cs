@@ -284,7 +284,12 @@ namespace UnityEngine
 		public static void MouseMove(float x, float y) { Input.Move(new Vector3(x, y, 0)); }
 		public static void MouseDown(float x, float y) { Input.Move(new Vector3(x, y, 0)); Input.Button(0, true); }
 		public static void MouseUp(float x, float y) { Input.Move(new Vector3(x, y, 0)); Input.Button(0, false); }
-		public static void SetTouches(params Touch[] touches) { Input.touches = touches; }
+		/// <summary>The fingers on the screen; as on a phone, the mouse position follows the first.</summary>
+		public static void SetTouches(params Touch[] touches)
+		{
+			Input.touches = touches;
+			if (touches.Length > 0) Input.Move(touches[0].position);
+		}
 		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
 		public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
 		public static void SetPlatform(RuntimePlatform p) { Application.platform = p; }
