@@ -44,7 +44,13 @@ public static partial class Scenes
 
 		GameObject effects = Obj("SpecialEffectsManager", gm);
 		SpecialEffectsManager fx = Add<SpecialEffectsManager>(effects);
-		fx._specialEffectPrefab = new[] { Effect("BullEyes"), Effect("GoodShot"), Effect("AweosomeEffect") };
+		GameObject bullsEye = Effect("AweosomeEffect");
+		BullEyeEffectManager grow = Add<BullEyeEffectManager>(bullsEye);
+		grow.scale = true;
+		grow._ScalefinalPostion = Vector3.one;
+		grow._scallingTime = 0.3f;
+		grow._arrow = Effect("BullEyeArrow");
+		fx._specialEffectPrefab = new[] { Effect("BullEyes"), Effect("GoodShot"), bullsEye };
 		fx._BullEyesPressClip = Clip("BullEyes");
 		fx._bloodParticles = Host.Prefab("BloodParticles");
 		game._specialEffectsManager = effects;

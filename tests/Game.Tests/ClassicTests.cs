@@ -61,6 +61,8 @@ public class ClassicTests : GameScene
 		Assert.Equal("AfterArrowhitParrent", arrow.transform.parent.name);
 		float z = arrow.transform.position.z;
 		Assert.True(z > 10.5f && z < Scenes.BoardCenter.z, "stuck at z " + z);
+		// The arrow ran into the board, which stops it moving.
+		Assert.False(Find("Board1(Clone)").GetComponent<BoardControll>().enabled);
 		Host.Run(2f);
 		Assert.True(arrow == null);
 
@@ -91,7 +93,16 @@ public class ClassicTests : GameScene
 
 		Host.Run(1f);
 		Shoot(BullsEye);
-		Host.Run(2f);
+		// The bull's-eye picture grows in, casts its arrow, and each closes after a second.
+		RunUntil(() => Find("AweosomeEffect(Clone)") != null);
+		GameObject effect = Find("AweosomeEffect(Clone)");
+		Host.Run(0.1f);
+		Assert.True(effect.transform.localScale.x < 0.6f);
+		RunUntil(() => Find("BullEyeArrow(Clone)") != null);
+		Assert.True(effect.transform.localScale.x > 0.9f);
+		Host.Run(1.6f);
+		Assert.True(effect == null);
+		Assert.Null(Find("BullEyeArrow(Clone)"));
 		Assert.Equal("16", Label("Score_Text"));
 		Assert.Equal(1, Find("GameManager").GetComponent<ScoreHandler>()._bullEyehitCounter);
 		Assert.Equal(1, PlayerPrefs.GetInt("HITBullEyeCount"));
