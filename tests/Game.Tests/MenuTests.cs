@@ -210,10 +210,17 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J9_BackKeyClosesTheChallengeList()
+	public void J9_TheListTurnsAPageADragAndTheBackKeyClosesIt()
 	{
 		OpenMainMenu();
 		Click("StandardMode", 1.5f);
+		Assert.True(Find("Challenge6Button").guiTexture.GetScreenRect().x >= 960);
+		Host.MouseDown(700, 300);
+		Host.Frame();
+		Host.MouseUp(400, 300);
+		Host.Run(0.5f);
+		float x = Find("Challenge6Button").guiTexture.GetScreenRect().x;
+		Assert.True(x >= 0 && x < 960, "challenge 6 at " + x);
 		Back();
 		Assert.False(IsOpen("ChallengeList"));
 		Assert.False(IsOpen("ChallengePage"));
