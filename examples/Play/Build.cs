@@ -47,6 +47,14 @@ public static class Build
 		return t;
 	}
 
+	/// <summary>The coins label of a screen: it shows the stored coins when the screen opens.</summary>
+	public static GUIText Coins(GameObject parent)
+	{
+		GUIText t = Text(parent, "CoinsText", "0", 400, 300);
+		t.gameObject.AddComponent<ShowTotalCoins>();
+		return t;
+	}
+
 	public static ScreenManager Manager(GameObject go, string defaultScreen, params Component[] screens)
 	{
 		ScreenManager m = go.AddComponent<ScreenManager>();

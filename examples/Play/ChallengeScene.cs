@@ -101,8 +101,7 @@ public static partial class Scenes
 		result._scoreText = Text(r, "ResultScore", "", 240, 250);
 		result._bestScoreText = Text(r, "ResultBest", "", 240, 230);
 		result._totalChallenge = Challenges;
-		result._coinsText = Text(r, "CoinsText", "", 400, 300);
-		Add<ShowTotalCoins>(result._coinsText.gameObject);
+		result._coinsText = Coins(r);
 		result._buttonPressClip = click;
 		result._winSoundClip = Clip("Win");
 		result._lostSoundClip = Clip("Lost");

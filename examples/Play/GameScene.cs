@@ -216,8 +216,7 @@ public static partial class Scenes
 		GameObject p = pause.gameObject;
 		foreach (string name in new[] { "Resume", "Restart", "Menu", "ResetGame" }) Button(p, name, 180, 250 - 50 * System.Array.IndexOf(new[] { "Resume", "Restart", "Menu", "ResetGame" }, name), 120, 40);
 		pause._coins = Button(p, "CoinsButton", 400, 10, 60, 30).gameObject;
-		pause._coinsText = Text(p, "CoinsText", "", 400, 300);
-		Add<ShowTotalCoins>(pause._coinsText.gameObject);
+		pause._coinsText = Coins(p);
 		pause._buttonPressClip = click;
 		pause._PauseScreen = true;
 		pause.isSideViewGame = true;
@@ -235,8 +234,7 @@ public static partial class Scenes
 		Button(o, "Shop", 260, 60, 80, 40);
 		Button(o, "ResetGame", 360, 60, 80, 40);
 		Button(o, "CoinsButton", 400, 10, 60, 30);
-		over._coinsText = Text(o, "CoinsText", "", 400, 300);
-		Add<ShowTotalCoins>(over._coinsText.gameObject);
+		over._coinsText = Coins(o);
 		over._buttonPressClip = click;
 		return new GUIItemsManager[] { begin, pause, over };
 	}
@@ -265,9 +263,7 @@ public static partial class Scenes
 		Button(s, "superArrowButton", 180, 150, 120, 40);
 		Button(s, "BackButton", 180, 90, 120, 40);
 		Button(s, "CoinsButton", 400, 10, 60, 30);
-		GUIText coins = Text(s, "CoinsText", "", 400, 300);
-		Add<ShowTotalCoins>(coins.gameObject);
-		screen._coinsText = coins.transform;
+		screen._coinsText = Coins(s).transform;
 		screen._arrowTotalVlaue = Text(s, "SuperArrowsTotal", "", 240, 210);
 		screen._powerUpArrowValue = new[] { 1000 };
 		screen._powerUparrow = 5;

@@ -41,8 +41,7 @@ public static partial class Scenes
 		menu._CoinsButton = Button(m, "CoinsButton", 210, 10, 40, 40).gameObject;
 		menu._removeAdd = Button(m, "RemoveAdd", 260, 10, 40, 40);
 		menu._RemAds = menu._removeAdd.gameObject;
-		menu._coinsText = Text(m, "CoinsText", "0", 400, 300);
-		Add<ShowTotalCoins>(menu._coinsText.gameObject);
+		menu._coinsText = Coins(m);
 		menu._soundOnImage = Tex("SoundOn"); menu._soundOffImage = Tex("SoundOff");
 		menu._soundOnImagehold = Tex("SoundOnHold"); menu._soundOffImagehold = Tex("SoundOffHold");
 		menu._buttonPressClip = click;
@@ -67,8 +66,7 @@ public static partial class Scenes
 		Button(c, "BackButton", 10, 10, 60, 30);
 		challenges._unlockButton = Button(c, "unlockButton", 320, 10, 60, 30);
 		Button(c, "CoinsButton", 400, 10, 60, 30);
-		challenges._coinsText = Text(c, "CoinsText", "0", 400, 300);
-		Add<ShowTotalCoins>(challenges._coinsText.gameObject);
+		challenges._coinsText = Coins(c);
 		challenges._buttonPressClip = click;
 		challenges._addPurchaseCoins = 5000;
 		challenges._scrollManager = ChallengeList(click);
@@ -90,9 +88,7 @@ public static partial class Scenes
 		Button(p, "12000CoinsButton", 180, 200, 120, 40);
 		Button(p, "unlockChallengeButton", 320, 200, 120, 40);
 		Button(p, "superArrowButton", 180, 140, 120, 40);
-		GUIText coins = Text(p, "CoinsText", "0", 400, 300);
-		Add<ShowTotalCoins>(coins.gameObject);
-		shop._coinsText = coins.transform;
+		shop._coinsText = Coins(p).transform;
 		shop._buttonPressClip = click;
 		shop._powerUparrow = 5;
 		shop._powerUpArrowValue = new[] { 1000 };

@@ -22,7 +22,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material sharedMaterial = new Material();
-		bool mOwnMaterial;
+		[NonSerialized] bool mOwnMaterial;
 		/// <summary>The renderer's own copy of its material, made on first use.</summary>
 		public Material material
 		{

@@ -275,7 +275,7 @@ namespace UnityEngine
 				bool engine = t.Assembly == typeof(Component).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (engine ? f.DeclaringType == typeof(Transform) : !Serialized(f)) continue;
+					if (engine ? f.DeclaringType == typeof(Transform) || f.IsNotSerialized : !Serialized(f)) continue;
 					f.SetValue(to, Convert(f.GetValue(from), map));
 				}
 			}
