@@ -243,7 +243,7 @@ public class ChallengeManager : MonoBehaviour
 	{
 		AddUsedWeopons ();
 
-		// On the last arrow, Fun mode ends the game, and challenge mode without a time limit
+		// On the last arrow, classic mode ends the game, and challenge mode without a time limit
 		// decides complete or not complete.
 		if (mintUsedWeopon == _weoponLimit) {
 			if (GameManager.instance._currentGameMode == GameManager.eGameMode.ClassicMode) {
