@@ -231,12 +231,13 @@ namespace UnityEngine
 				b.transform.position += b.velocity * dt;
 			}
 			var colliders = Host.SceneComponents(true).OfType<Collider>().Where(c => c.enabled && !c.isTrigger).ToList();
+			var corners = colliders.ToDictionary(c => c, c => c.Corners());
 			foreach (Rigidbody b in bodies)
 				foreach (Collider mine in colliders.Where(c => c.attachedRigidbody == b))
 					foreach (Collider other in colliders.Where(c => c.attachedRigidbody != b))
 					{
 						var key = Tuple.Create(mine, other);
-						bool touching = Overlap(mine.Corners(), other.Corners(), mine.transform, other.transform);
+						bool touching = Overlap(corners[mine], corners[other], mine.transform, other.transform);
 						if (!touching) { pairs.Remove(key); continue; }
 						if (!pairs.Add(key)) continue;
 						Vector3 v = b.velocity - (other.attachedRigidbody != null ? other.attachedRigidbody.velocity : Vector3.zero);
