@@ -298,16 +298,8 @@ public class ChallengeManager : MonoBehaviour
 				GameManager.instance.SetGameStatus (GameManager.eGameStatus.GameOver);
 			} else {
 				if (GameManager.instance._currentGameMode == GameManager.eGameMode.ChallengeMode && _timeLimit <= 0) {
-					
-					bool challengeComplete = mCheckChallengeStatus.CheckChallengeComplete (PlayerPrefs.GetInt ("CurrentChallenge"));
-					
-					if (challengeComplete) {
-						GameManager.instance._gameFinish = true;
-						GameManager.instance.SetGameStatus (GameManager.eGameStatus.ChallengeComplete);
-					} else {
-						GameManager.instance._gameFinish = true;
-						GameManager.instance.SetGameStatus (GameManager.eGameStatus.ChallengeNotComplete);
-					}
+					// Judged once the score popup has recorded this arrow's ring.
+					StartCoroutine (ShowResult ());
 				}
 			}
 		}
@@ -381,7 +373,7 @@ public class ChallengeManager : MonoBehaviour
 
 	IEnumerator ShowResult ()
 	{
-		yield return new WaitForSeconds (.3f);
+		yield return new WaitForSeconds (_arrow_generation_Delay);
 		bool challengeComplete = mCheckChallengeStatus.CheckChallengeComplete (PlayerPrefs.GetInt ("CurrentChallenge"));
 		if (challengeComplete) {
 			GameManager.instance.SetGameStatus (GameManager.eGameStatus.ChallengeComplete);

@@ -87,10 +87,10 @@ public class ChallengesLoader : MonoBehaviour
 		// Only stage indexes 0 and 1 instantiate a layout; any other stored value leaves
 		// mLoadedLevel as it was.
 		if (mntCurrentStageIndex == 0) {
-			mLoadedLevel = (GameObject)Instantiate (_stageOne [mntCurrentStageIndex], _levelCreationPoint.position, _stageOne [mntCurrentStageIndex].transform.rotation);
+			mLoadedLevel = (GameObject)Instantiate (_stageOne [mCurrentLevelIndex], _levelCreationPoint.position, _stageOne [mCurrentLevelIndex].transform.rotation);
 		}
 		if (mntCurrentStageIndex == 1) {
-			mLoadedLevel = (GameObject)Instantiate (_stageTwo [mntCurrentStageIndex], _levelCreationPoint.position, _stageTwo [mntCurrentStageIndex].transform.rotation);
+			mLoadedLevel = (GameObject)Instantiate (_stageTwo [mCurrentLevelIndex], _levelCreationPoint.position, _stageTwo [mCurrentLevelIndex].transform.rotation);
 		}
 	 
      

@@ -132,18 +132,18 @@ public class CheckChallengeStatus : MonoBehaviour
                                 // Overwrites the configured arrow limit with the number of arrows
                                 // used so far. LoadCurrentChallenge later reads this same field.
                                 mScurrentChallenge._Challenge[pichallenge - 1]._arrowLimit =mScoremanager._totalUseArrow;
-                                // Runs (arrows used - pattern length) times. If that is zero or
-                                // less the loop body never runs, and check keeps the value left by
-                                // an earlier call.
-                                for(int i=0;i<mScurrentChallenge._Challenge[pichallenge - 1]._arrowLimit - mScurrentChallenge._Challenge[pichallenge - 1]._consectiveShotnumber.Length;i++)
+                                // Tries each start from 0 to (arrows used - pattern length) and
+                                // stops at the first one where the whole pattern matches.
+                                check = false;
+                                for(int i=0;!check && i<=mScurrentChallenge._Challenge[pichallenge - 1]._arrowLimit - mScurrentChallenge._Challenge[pichallenge - 1]._consectiveShotnumber.Length;i++)
                                 {
 
-                                    for(int j=i;j<mScurrentChallenge._Challenge[pichallenge - 1]._consectiveShotnumber.Length;j++)
+                                    for(int j=0;j<mScurrentChallenge._Challenge[pichallenge - 1]._consectiveShotnumber.Length;j++)
                                     {
 
                                         // A mismatch sets j to the pattern length to end the inner
                                         // loop, and clears check.
-                                        if(mScoremanager._consectiveShot[j]==mScurrentChallenge._Challenge[pichallenge - 1]._consectiveShotnumber[i])
+                                        if(mScoremanager._consectiveShot[i + j]==mScurrentChallenge._Challenge[pichallenge - 1]._consectiveShotnumber[j])
                                         {
                                             check = true;
                                         }
@@ -159,8 +159,6 @@ public class CheckChallengeStatus : MonoBehaviour
 
                                 }
 
-                                // check is a field, so the result is whatever the last comparison
-                                // left.
                                 if(check== true)
                                 {
                                     return true;

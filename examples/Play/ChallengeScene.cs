@@ -81,9 +81,8 @@ public static partial class Scenes
 		pause.isSideViewGame = true;
 		pause._buttonPressClip = click;
 
-		challengeResultEvent done = Result("ChallengeModeComplete", click);
+		challengeResultEvent done = Result("ChallengeModeComplete", click, true);
 		Add<ChallengeComplete>(done.gameObject)._reviewCounter = 3;
-		done._reward = Text(done.gameObject, "RewardValue", "", 240, 210);
 		CheckLockChallenge last = Add<CheckLockChallenge>(Find(done, "NextButton"));
 		last.check = true;
 		last._currentButton = last.GetComponent<GUIItemButton>();
@@ -91,22 +90,24 @@ public static partial class Scenes
 		last._entryMenu = Add<MenuItemEntryAnim>(last._restartButton.gameObject);
 		last._exitMenu = Add<MenuItemExitAnim>(last._restartButton.gameObject);
 		last._entryMenu._EndPos = last._exitMenu._EndPos = last._restartButton.position;
-		return new GUIItemsManager[] { page, pause, done, Result("ChallengeModeNotComplete", click) };
+		return new GUIItemsManager[] { page, pause, done, Result("ChallengeModeNotComplete", click, false) };
 	}
 
-	static challengeResultEvent Result(string name, AudioClip click)
+	/// <summary>A result screen; only a win offers the next challenge.</summary>
+	static challengeResultEvent Result(string name, AudioClip click, bool next)
 	{
 		challengeResultEvent result = Screen<challengeResultEvent>(name);
 		GameObject r = result.gameObject;
 		result._scoreText = Text(r, "ResultScore", "", 240, 250);
 		result._bestScoreText = Text(r, "ResultBest", "", 240, 230);
+		result._reward = Text(r, "RewardValue", "", 240, 210);
 		result._totalChallenge = Challenges;
 		result._coinsText = Coins(r);
 		result._buttonPressClip = click;
 		result._winSoundClip = Clip("Win");
 		result._lostSoundClip = Clip("Lost");
 		string[] buttons = { "Restart", "Menu", "Shop", "NextButton" };
-		for (int i = 0; i < buttons.Length; i++) Button(r, buttons[i], 40 + 110 * i, 60, 90, 40);
+		for (int i = 0; i < buttons.Length - (next ? 0 : 1); i++) Button(r, buttons[i], 40 + 110 * i, 60, 90, 40);
 		Button(r, "CoinsButton", 400, 10, 60, 30);
 		return result;
 	}

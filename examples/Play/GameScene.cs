@@ -320,7 +320,8 @@ public static partial class Scenes
 		GameObject layout = Host.Prefab(name);
 		GameObject ground = Obj("Ground", layout, 0, -0.5f, 6);
 		ground.tag = "Ground";
-		Box(ground, new Vector3(4, 1, 40));
+		// As far as a full-draw arrow flies (30 m/s under a super arrow's gravity of -4: about 230 m).
+		Box(ground, new Vector3(4, 1, 500));
 		return layout;
 	}
 

@@ -21,13 +21,14 @@ public class AppleLevelTests : GameScene
 			Scenes.Classic();
 			GameObject levelManager = GameObject.Find("/GameManager/LevelManager");
 			ChallengesLoader loader = levelManager.GetComponent<ChallengesLoader>();
-			loader._stageOne = new[] { Layout("AppleLevel1") };
-			loader._stageTwo = new[] { Layout("AppleLevel2"), Layout("AppleLevel2") };
+			// Each level's layout carries its own rules in place of the scene's.
 			ChallengeManager rules = levelManager.GetComponent<ChallengeManager>();
-			rules._targetToClear = 1;
-			rules._weoponLimit = 3;
-			rules._isLastLevel = mLastLevel;
-			rules._isLastStageLevel = mLastStage;
+			rules.enabled = false;
+			Object.Destroy(rules);
+			loader._stageOne = new[] { Layout("Stage1Level1", rules, 3, mLastLevel, mLastStage), Layout("Stage1Level2", rules, 2, true, false) };
+			loader._stageTwo = new[] { Layout("Stage2Level1", rules, 3, true, true) };
+			// The board stands aside, out of the apples' line of fire.
+			foreach (level l in GameObject.Find("BoardLevelManager").GetComponent<BoardLevelManager>()._boardLevel) l._board[0].transform.position += Vector3.right;
 			ScreenManager screens = GameObject.Find("ScreenManager").GetComponent<ScreenManager>();
 			screens._screens = screens._screens.Concat(new[] { Result<LevelCompletionScreen>("LevelCompleteScreen", "NextLevel"), Result<StageFinishScreen>("StageFinishScreen", "NextStage"), Result<StageFinishScreen>("LastStage_LastLevel_FinishScreen", "Menu") }).ToArray();
 		});
@@ -45,7 +46,7 @@ public class AppleLevelTests : GameScene
 		return s;
 	}
 
-	static GameObject Layout(string name)
+	static GameObject Layout(string name, ChallengeManager scene, int arrows, bool lastLevel, bool lastStage)
 	{
 		GameObject layout = Host.Prefab(name);
 		GameObject ground = Obj("Ground", layout, 0, -0.5f, 6);
@@ -61,6 +62,13 @@ public class AppleLevelTests : GameScene
 		ragdoll._appleClone.rigidbody.isKinematic = false;
 		ragdoll._appleForce = 5;
 		ragdoll._targetForce = 10;
+		ChallengeManager rules = Add<ChallengeManager>(layout);
+		foreach (System.Reflection.FieldInfo f in typeof(ChallengeManager).GetFields()) f.SetValue(rules, f.GetValue(scene));
+		rules._targetToClear = 1;
+		rules._weoponLimit = arrows;
+		rules._isLastLevel = lastLevel;
+		rules._isLastStageLevel = lastStage;
+		rules._apples = new[] { worn.gameObject };
 		return layout;
 	}
 
@@ -81,7 +89,7 @@ public class AppleLevelTests : GameScene
 		mLastStage = lastStage;
 		Register();
 		StartGame(AppleLevels);
-		Assert.NotNull(Find("AppleLevel1(Clone)"));
+		Assert.NotNull(Find("Stage1Level1(Clone)"));
 	}
 
 	[Fact]
@@ -93,13 +101,19 @@ public class AppleLevelTests : GameScene
 		Assert.True(IsOpen("LevelCompleteScreen"));
 		Assert.False(Find("Apple1").renderer.enabled);
 		Assert.NotNull(Find("AppleClone(Clone)"));
-		GameObject layout = Find("AppleLevel1(Clone)");
+		GameObject layout = Find("Stage1Level1(Clone)");
 		Click("NextLevel", 1f);
 		Assert.True(layout == null);
-		Assert.NotNull(Find("AppleLevel1(Clone)"));
+		Assert.NotNull(Find("Stage1Level2(Clone)"));
+		Assert.Equal("2", Label("ArrowsLeft_Value"));
 		Assert.NotNull(ArrowOnBow());
 		Assert.True(IsOpen("PauseButton"));
 		Assert.Equal(GameManager.eGameStatus.RUNNING, Status);
+		Shoot(Six);
+		Host.Run(0.5f);
+		Assert.True(IsOpen("StageFinishScreen"));
+		Click("Menu", 1f);
+		Assert.Equal(0, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -112,8 +126,8 @@ public class AppleLevelTests : GameScene
 		// Outside scene 1 the next stage comes with the scene loaded again.
 		Click("NextStage", 1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("SideViewStage"));
-		Assert.Null(Find("AppleLevel1(Clone)"));
-		Assert.NotNull(Find("AppleLevel2(Clone)"));
+		Assert.Null(Find("Stage1Level1(Clone)"));
+		Assert.NotNull(Find("Stage2Level1(Clone)"));
 		Assert.NotNull(ArrowOnBow());
 
 		Fresh();

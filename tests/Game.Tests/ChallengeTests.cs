@@ -66,8 +66,8 @@ public class ChallengeTests : GameScene
 	[Fact]
 	public void J20_ARunOfRingScores()
 	{
-		Assert.True(Completes(6, Ten, Ten, Six, Six));
-		Assert.False(Completes(6, Six, Six, Six, Six));
+		Assert.True(Completes(6, Ground, Ground, Ten, Ten));
+		Assert.False(Completes(6, Ten, Six, Ten, Ground));
 	}
 
 	[Fact]
@@ -139,6 +139,13 @@ public class ChallengeTests : GameScene
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentChallenge"));
 		Assert.True(IsOpen("ChallengeLoadPage"));
 		Assert.Equal("Score exactly 16 with 2 arrows", Label("ChallengeDescription"));
+
+		// A win, the shop and back: the result shows again with its reward.
+		Assert.True(Plays(2, Ten, Six));
+		Click("Shop");
+		Click("BackButton");
+		Assert.True(IsOpen("ChallengeModeNotComplete"));
+		Assert.Equal("75", Label("RewardValue"));
 	}
 
 	[Fact]
@@ -146,6 +153,8 @@ public class ChallengeTests : GameScene
 	{
 		Assert.False(Completes(1, Six, Six));
 		Assert.Equal(0, PlayerPrefs.GetInt("totalCoins"));
+		// Only a win or an unlock opens the next challenge.
+		Assert.Null(Find("NextButton"));
 		Click("Shop");
 		Assert.True(IsOpen("ShopPage"));
 		Click("BackButton");

@@ -76,6 +76,14 @@ public class ClassicTests : GameScene
 		Host.Run(1f);
 		Assert.True(arrow == null);
 		Assert.Equal("6", Label("Score_Text"));
+
+		// A full pull aimed over the board lands far off, and the next arrow comes.
+		arrow = ArrowOnBow();
+		Shoot(420);
+		Host.Run(8f);
+		Assert.True(arrow == null);
+		Assert.NotNull(ArrowOnBow());
+		Assert.Equal("7", Label("ArrowsLeft_Value"));
 	}
 
 	[Fact]
