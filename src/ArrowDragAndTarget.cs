@@ -144,7 +144,7 @@ public class ArrowDragAndTarget : MonoBehaviour {
 
 	void Update()
 	{
-        // Input is processed only while the game is running and it is the board's turn.
+        // Input is processed only while the game is running and the board has reached its level.
         if (GameManager.instance._gameCurrentStatus == GameManager.eGameStatus.RUNNING && mBoardLevel._currentLevelStatus == BoardLevelManager.eLEVELSTATUS.ReachedNextLevel){
             // A new touch cannot restart the draw while the release reset is still playing.
             if (_inputHandler.isTouchBegan() && meArrowState != eArrowStates.RELEASE)

@@ -31,7 +31,7 @@ public class PowerBar : MonoBehaviour {
     void Start()
     {
         _myObject = transform;
-        // MyEvent.baseInit must have run before this, or instances is null here.
+        // MyEvent's Awake has set instances before any Start runs.
         MyEvent.instances.onCallBack += Reset;
         mFcurrentBarValue = -0.4700546f;
     }

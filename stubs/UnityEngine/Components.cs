@@ -15,7 +15,6 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public Vector2 mainTextureOffset;
-		public Texture mainTexture;
 	}
 
 	public class Renderer : Component
@@ -28,10 +27,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!mOwnMaterial) { sharedMaterial = new Material { name = sharedMaterial.name, color = sharedMaterial.color, mainTextureOffset = sharedMaterial.mainTextureOffset, mainTexture = sharedMaterial.mainTexture }; mOwnMaterial = true; }
+				if (!mOwnMaterial) { sharedMaterial = new Material { name = sharedMaterial.name, color = sharedMaterial.color, mainTextureOffset = sharedMaterial.mainTextureOffset }; mOwnMaterial = true; }
 				return sharedMaterial;
 			}
-			set { sharedMaterial = value; mOwnMaterial = true; }
 		}
 	}
 	public class TrailRenderer : Renderer { }
@@ -42,7 +40,6 @@ namespace UnityEngine
 		public ParticleSystemSimulationSpace simulationSpace;
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class AudioSource : Behaviour
@@ -102,7 +99,6 @@ namespace UnityEngine
 		public string text = "";
 		public Color color = Color.white;
 		public int fontSize;
-		public Material material = new Material();
 	}
 
 	public static class GUI
@@ -115,7 +111,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Impulse }
 
 	[Flags]
 	public enum RigidbodyConstraints { None = 0, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64 }
@@ -126,33 +122,20 @@ namespace UnityEngine
 		public Vector3 velocity, angularVelocity;
 		public RigidbodyConstraints constraints;
 		public bool freezeRotation;
-		public bool isKinematic, useGravity = true;
-		public float mass = 1f;
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				default: velocity += force; break;
-			}
-		}
-		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force, ForceMode.Force); }
-		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
+		public bool isKinematic;
+		/// <summary>An impulse on a body of mass 1: the velocity changes by the force.</summary>
+		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { velocity += force; }
 	}
 
 	/// <summary>A box: center and size in the object's local space, scaled with it.</summary>
 	public class Collider : Component
 	{
-		public bool enabled = true, isTrigger;
+		public bool enabled = true;
 		public Vector3 center, size = Vector3.one;
 		public Rigidbody attachedRigidbody
 		{
 			get { for (Transform t = transform; t != null; t = t.parent) if (t.rigidbody != null) return t.rigidbody; return null; }
 		}
-		internal bool Live { get { return enabled && !destroyed && gameObject.Live; } }
 		internal Vector3[] Corners()
 		{
 			var c = new Vector3[8];
@@ -160,10 +143,13 @@ namespace UnityEngine
 				c[i] = transform.TransformPoint(center + Vector3.Scale(size / 2, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1)));
 			return c;
 		}
-		/// <summary>Where the ray enters the box; a ray that starts inside does not hit it.</summary>
-		internal bool Enter(Vector3 origin, Vector3 dir, out float distance)
+		/// <summary>Where the ray enters the box and the outward normal of the face it enters
+		/// through; a ray that starts inside does not hit it.</summary>
+		internal bool Enter(Vector3 origin, Vector3 dir, out float distance, out Vector3 normal)
 		{
 			distance = 0;
+			normal = Vector3.zero;
+			int face = 0;
 			Vector3 o = transform.InverseTransformPoint(origin) - center;
 			Vector3 d = transform.InverseTransformPoint(origin + dir) - transform.InverseTransformPoint(origin);
 			float[] oo = { o.x, o.y, o.z }, dd = { d.x, d.y, d.z }, h = { size.x / 2, size.y / 2, size.z / 2 };
@@ -172,10 +158,14 @@ namespace UnityEngine
 			{
 				if (Math.Abs(dd[i]) < 1e-9f) { if (oo[i] < -h[i] || oo[i] > h[i]) return false; continue; }
 				float t1 = (-h[i] - oo[i]) / dd[i], t2 = (h[i] - oo[i]) / dd[i];
-				tmin = Math.Max(tmin, Math.Min(t1, t2)); tmax = Math.Min(tmax, Math.Max(t1, t2));
+				if (Math.Min(t1, t2) > tmin) { tmin = Math.Min(t1, t2); face = i; }
+				tmax = Math.Min(tmax, Math.Max(t1, t2));
 			}
 			if (tmin > tmax || tmin <= 0) return false;
 			distance = tmin;
+			float[] n = new float[3];
+			n[face] = dd[face] > 0 ? -1 : 1;
+			normal = (transform.rotation * new Vector3(n[0], n[1], n[2])).normalized;
 			return true;
 		}
 	}
@@ -183,7 +173,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point, normal;
-		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
@@ -192,10 +181,7 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
-		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public static class Physics
@@ -214,9 +200,10 @@ namespace UnityEngine
 			foreach (Collider c in Host.SceneComponents(true).OfType<Collider>())
 			{
 				float d;
-				if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0 || !c.Enter(origin, dir, out d) || d > best) continue;
+				Vector3 normal;
+				if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0 || !c.Enter(origin, dir, out d, out normal) || d > best) continue;
 				best = d; found = true;
-				hit = new RaycastHit { collider = c, distance = d, point = origin + dir * d, normal = -dir };
+				hit = new RaycastHit { collider = c, point = origin + dir * d, normal = normal };
 			}
 			return found;
 		}
@@ -227,10 +214,10 @@ namespace UnityEngine
 			var bodies = Host.SceneComponents(true).OfType<Rigidbody>().Where(b => !b.isKinematic).ToList();
 			foreach (Rigidbody b in bodies)
 			{
-				if (b.useGravity) b.velocity += gravity * dt;
+				b.velocity += gravity * dt;
 				b.transform.position += b.velocity * dt;
 			}
-			var colliders = Host.SceneComponents(true).OfType<Collider>().Where(c => c.enabled && !c.isTrigger).ToList();
+			var colliders = Host.SceneComponents(true).OfType<Collider>().Where(c => c.enabled).ToList();
 			var corners = colliders.ToDictionary(c => c, c => c.Corners());
 			foreach (Rigidbody b in bodies)
 				foreach (Collider mine in colliders.Where(c => c.attachedRigidbody == b))
@@ -240,9 +227,8 @@ namespace UnityEngine
 						bool touching = Overlap(corners[mine], corners[other], mine.transform, other.transform);
 						if (!touching) { pairs.Remove(key); continue; }
 						if (!pairs.Add(key)) continue;
-						Vector3 v = b.velocity - (other.attachedRigidbody != null ? other.attachedRigidbody.velocity : Vector3.zero);
-						Host.Collide(mine.gameObject, new Collision { collider = other, relativeVelocity = v });
-						Host.Collide(other.gameObject, new Collision { collider = mine, relativeVelocity = v });
+						Host.Collide(mine.gameObject, new Collision { collider = other });
+						Host.Collide(other.gameObject, new Collision { collider = mine });
 					}
 		}
 

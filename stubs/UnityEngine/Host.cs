@@ -13,7 +13,6 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
-		static readonly List<KeyValuePair<Object, float>> timedDestroy = new List<KeyValuePair<Object, float>>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly HashSet<Behaviour> awoken = new HashSet<Behaviour>(), started = new HashSet<Behaviour>();
@@ -21,7 +20,7 @@ namespace UnityEngine
 		static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methodCache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 		static bool inFrame;
-		static int pendingLoad = -1, frameCount;
+		static int pendingLoad = -1;
 		static float fixedAccumulator;
 
 		internal class Invocation { public MonoBehaviour owner; public string method; public float at; }
@@ -33,9 +32,9 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject o in objects) o.destroyed = true;
-			objects.Clear(); pendingDestroy.Clear(); timedDestroy.Clear(); coroutines.Clear(); invokes.Clear();
+			objects.Clear(); pendingDestroy.Clear(); coroutines.Clear(); invokes.Clear();
 			awoken.Clear(); started.Clear(); pendingAwake.Clear(); builders.Clear(); Errors.Clear();
-			inFrame = false; pendingLoad = -1; frameCount = 0; fixedAccumulator = 0;
+			inFrame = false; pendingLoad = -1; fixedAccumulator = 0;
 			Time.time = 0; Time.deltaTime = 0; Time.fixedDeltaTime = 0.02f; Time.maximumDeltaTime = 1f / 3f;
 			Screen.width = 960; Screen.height = 640;
 			Application.loadedLevel = 0; Application.platform = RuntimePlatform.WindowsPlayer;
@@ -58,8 +57,6 @@ namespace UnityEngine
 			return go;
 		}
 
-		public static int FrameCount { get { return frameCount; } }
-
 		/// <summary>Runs frames for the given seconds.</summary>
 		public static void Run(float seconds, float dt = 1f / 60f)
 		{
@@ -70,7 +67,6 @@ namespace UnityEngine
 		public static void Frame(float dt = 1f / 60f)
 		{
 			inFrame = true;
-			frameCount++;
 			Time.deltaTime = Math.Min(dt, Time.maximumDeltaTime);
 			Time.time += Time.deltaTime;
 			FlushAwake();
@@ -105,7 +101,6 @@ namespace UnityEngine
 			}
 			Phase("LateUpdate");
 			Phase("OnGUI");
-			foreach (var d in timedDestroy.Where(d => Time.time >= d.Value).ToList()) { timedDestroy.Remove(d); pendingDestroy.Add(d.Key); }
 			while (pendingDestroy.Count > 0)
 			{
 				Object o = pendingDestroy[0];
@@ -121,7 +116,7 @@ namespace UnityEngine
 
 		static void Load(int index)
 		{
-			foreach (GameObject o in objects.Where(o => !o.transform.root.gameObject.keepOnLoad).ToList()) Kill(o);
+			foreach (GameObject o in objects.ToList()) Kill(o);
 			objects.RemoveAll(o => o.destroyed);
 			Physics.pairs.Clear();
 			Application.loadedLevel = index;
@@ -130,8 +125,6 @@ namespace UnityEngine
 			else Debug.Log("Level '" + index + "' (-1) couldn't be loaded because it has not been added to the build settings.");
 			FlushAwake();
 		}
-
-		internal static void DestroyAt(Object o, float t) { timedDestroy.Add(new KeyValuePair<Object, float>(o, t)); }
 
 		static void DestroyNow(Object o)
 		{
@@ -290,13 +283,11 @@ namespace UnityEngine
 			Input.touches = touches;
 			if (touches.Length > 0) Input.Move(touches[0].position);
 		}
-		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
 		public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
 		public static void SetPlatform(RuntimePlatform p) { Application.platform = p; }
-		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 
 		/// <summary>Every object of the scene, active or not (for the host's own listing).</summary>
 		public static IEnumerable<GameObject> SceneObjects { get { return objects.Where(o => o.InScene).ToList(); } }
-		public static IDictionary<string, object> Prefs { get { return PlayerPrefs.values; } }
+		public static IDictionary<string, int> Prefs { get { return PlayerPrefs.values; } }
 	}
 }

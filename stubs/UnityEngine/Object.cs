@@ -26,28 +26,15 @@ namespace UnityEngine
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t)
+		public static void Destroy(Object obj)
 		{
-			if (IsNull(obj)) return;
-			if (t > 0f) Host.DestroyAt(obj, Time.time + t);
-			else Host.pendingDestroy.Add(obj);
-		}
-		public static void DontDestroyOnLoad(Object obj)
-		{
-			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
+			if (!IsNull(obj)) Host.pendingDestroy.Add(obj);
 		}
 
-		public static Object Instantiate(Object original) { return Instantiate(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			return Instantiate(original, (Action<GameObject>)(go => { go.transform.position = position; go.transform.rotation = rotation; }));
-		}
-		static Object Instantiate(Object original, Action<GameObject> place)
-		{
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
-			GameObject clone = Cloner.Clone(src, place);
+			GameObject clone = Cloner.Clone(src, go => { go.transform.position = position; go.transform.rotation = rotation; });
 			if (original is Component) return clone.GetComponent(original.GetType());
 			return clone;
 		}
@@ -69,11 +56,10 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool activeSelf = true, keepOnLoad, isAsset;
+		internal bool activeSelf = true, isAsset;
 		public int layer;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -161,19 +147,14 @@ namespace UnityEngine
 		internal GameObject gameObjectField;
 		public GameObject gameObject { get { return gameObjectField; } internal set { gameObjectField = value; } }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-		public new string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public string tag { get { return gameObject.tag; } }
+		public new string name { get { return gameObject.name; } }
 		public GUIText guiText { get { return gameObject.guiText; } }
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Collider collider { get { return gameObject.collider; } }
-		public Camera camera { get { return gameObject.camera; } }
-		public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 	}
@@ -214,23 +195,12 @@ namespace UnityEngine
 			Host.Step(c);
 			return c;
 		}
-		public Coroutine StartCoroutine(string method)
-		{
-			MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			return StartCoroutine((IEnumerator)m.Invoke(this, null));
-		}
-		public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => c.owner == this); }
 		public void Invoke(string method, float time) { Host.invokes.Add(new Host.Invocation { owner = this, method = method, at = Time.time + time }); }
-		public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == this); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
 
 	/// <summary>Instantiate: copies a game object with its children and components.</summary>
 	static class Cloner
@@ -242,7 +212,7 @@ namespace UnityEngine
 			root.name = src.name + "(Clone)";
 			foreach (var pair in map.ToList())
 				if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
-			if (place != null) place(root);
+			place(root);
 			Host.Spawned(root);
 			return root;
 		}
@@ -284,7 +254,7 @@ namespace UnityEngine
 		static bool Serialized(FieldInfo f)
 		{
 			if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
-			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+			return f.IsPublic;
 		}
 
 		static object Convert(object v, Dictionary<Object, Object> map)

@@ -33,19 +33,19 @@ namespace UnityEngine
 		public int tapCount { get { return 1; } }
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
 		public static Vector3 mousePosition { get; private set; }
+		static Vector3 mLastFramePosition;
 		static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3];
 		internal static Touch[] touches = new Touch[0];
-		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
 		internal static void Reset()
 		{
-			mousePosition = Vector3.zero; touches = new Touch[0]; axes.Clear(); keysDown.Clear();
+			mousePosition = mLastFramePosition = Vector3.zero; touches = new Touch[0]; keysDown.Clear();
 			for (int i = 0; i < 3; i++) held[i] = down[i] = up[i] = false;
 		}
 		internal static void Move(Vector3 p) { mousePosition = p; }
@@ -59,6 +59,7 @@ namespace UnityEngine
 		{
 			for (int i = 0; i < 3; i++) down[i] = up[i] = false;
 			keysDown.Clear();
+			mLastFramePosition = mousePosition;
 		}
 
 		public static bool GetMouseButton(int i) { return held[i]; }
@@ -66,11 +67,18 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int i) { return up[i]; }
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int i) { return touches[i]; }
-		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
+		/// <summary>"Mouse X"/"Mouse Y": the mouse's movement since the last frame, in pixels times the
+		/// Input Manager's default sensitivity of 0.1. No keys or sticks move the other axes.</summary>
+		public static float GetAxis(string name)
+		{
+			if (name == "Mouse X") return (mousePosition.x - mLastFramePosition.x) * 0.1f;
+			if (name == "Mouse Y") return (mousePosition.y - mLastFramePosition.y) * 0.1f;
+			return 0f;
+		}
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android }
+	public enum RuntimePlatform { WindowsPlayer, IPhonePlayer, Android }
 
 	public static class Application
 	{
@@ -78,23 +86,15 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get; internal set; } = RuntimePlatform.WindowsPlayer;
 		/// <summary>Takes effect at the end of the frame, as in the player.</summary>
 		public static void LoadLevel(int index) { Host.RequestLoad(index); }
-		public static void Quit() { Debug.Log("Application.Quit"); }
 	}
 
 	public static class PlayerPrefs
 	{
-		internal static readonly SortedDictionary<string, object> values = new SortedDictionary<string, object>();
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
+		internal static readonly SortedDictionary<string, int> values = new SortedDictionary<string, int>();
+		/// <summary>A missing key reads 0.</summary>
+		public static int GetInt(string key) { int v; return values.TryGetValue(key, out v) ? v : 0; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static float GetFloat(string key) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : 0f; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
-		public static string GetString(string key) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : ""; }
-		public static void SetString(string key, string value) { values[key] = value; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Debug

@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine: Transform, with parent and children, world and local position,
 // rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentField;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -29,8 +28,6 @@ namespace UnityEngine
 		}
 		public Transform root { get { return parentField == null ? this : parentField.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		public bool IsChildOf(Transform t) { for (Transform c = this; c != null; c = c.parentField) if (c == t) return true; return false; }
 
 		public Transform Find(string path)
@@ -55,7 +52,6 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(localRotation) * (q - localPosition);
 			return new Vector3(l.x / localScale.x, l.y / localScale.y, l.z / localScale.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public Vector3 position
 		{
@@ -67,19 +63,16 @@ namespace UnityEngine
 			get { return parentField == null ? localRotation : parentField.rotation * localRotation; }
 			set { localRotation = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
 		}
-		public Vector3 lossyScale { get { return parentField == null ? localScale : Vector3.Scale(parentField.lossyScale, localScale); } }
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
 		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(Vector3 v, Space relativeTo) { position += relativeTo == Space.Self ? rotation * v : v; }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(Vector3 e) { Rotate(e, Space.Self); }
 		public void Rotate(Vector3 e, Space relativeTo)
 		{
 			if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(e);

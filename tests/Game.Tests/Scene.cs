@@ -66,5 +66,4 @@ public abstract class Scene : System.IDisposable
 
 	protected static string Texture(string name) { return Find(name).guiTexture.texture.name; }
 	protected static string Label(string name) { return Find(name).guiText.text; }
-	protected static bool Sent(string request) { return Platform.Requests.Contains(request); }
 }
