@@ -158,14 +158,14 @@ namespace UnityEngine
 			{
 				if (Math.Abs(dd[i]) < 1e-9f) { if (oo[i] < -h[i] || oo[i] > h[i]) return false; continue; }
 				float t1 = (-h[i] - oo[i]) / dd[i], t2 = (h[i] - oo[i]) / dd[i];
-				if (Math.Min(t1, t2) > tmin) { tmin = Math.Min(t1, t2); face = i; }
+				float near = Math.Min(t1, t2);
+				if (near > tmin) { tmin = near; face = i; }
 				tmax = Math.Min(tmax, Math.Max(t1, t2));
 			}
 			if (tmin > tmax || tmin <= 0) return false;
 			distance = tmin;
-			float[] n = new float[3];
-			n[face] = dd[face] > 0 ? -1 : 1;
-			normal = (transform.rotation * new Vector3(n[0], n[1], n[2])).normalized;
+			Vector3[] axes = { Vector3.right, Vector3.up, Vector3.forward };
+			normal = transform.rotation * (dd[face] > 0 ? -axes[face] : axes[face]);
 			return true;
 		}
 	}

@@ -34,7 +34,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
-			GameObject clone = Cloner.Clone(src, go => { go.transform.position = position; go.transform.rotation = rotation; });
+			GameObject clone = Cloner.Clone(src, position, rotation);
 			if (original is Component) return clone.GetComponent(original.GetType());
 			return clone;
 		}
@@ -205,14 +205,15 @@ namespace UnityEngine
 	/// <summary>Instantiate: copies a game object with its children and components.</summary>
 	static class Cloner
 	{
-		public static GameObject Clone(GameObject src, Action<GameObject> place)
+		public static GameObject Clone(GameObject src, Vector3 position, Quaternion rotation)
 		{
 			var map = new Dictionary<Object, Object>();
 			GameObject root = CopyTree(src, null, map);
 			root.name = src.name + "(Clone)";
 			foreach (var pair in map.ToList())
 				if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
-			place(root);
+			root.transform.position = position;
+			root.transform.rotation = rotation;
 			Host.Spawned(root);
 			return root;
 		}
