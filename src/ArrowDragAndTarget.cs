@@ -258,8 +258,8 @@ public class ArrowDragAndTarget : MonoBehaviour {
 
 		if (_mForceBarTexture != null)
 		{
-			// Uses the inset saved by the last GetProgressBarWidth call. Before any draw this is a
-			// zero Rect, so x, y and height become 0.
+			// Keeps the bar's place and height and sets it to the minimum width.
+			mPGPixelInset = _mForceBarTexture.pixelInset;
 			_mForceBarTexture.pixelInset = new Rect(mPGPixelInset.x, mPGPixelInset.y, minForceBarWidth * _mWidthFactor, mPGPixelInset.height);
 		}
     }
@@ -293,14 +293,20 @@ public class ArrowDragAndTarget : MonoBehaviour {
 
     #region Overriden Event Methods
 
+    bool mEnabledBeforePause;
+
     public void OnGamePause()
     {
+        mEnabledBeforePause = this.enabled;
         this.enabled = false;
     }
 
     public void OnGameResume()
     {
-        this.enabled = true;
+        // Controls that were off at the pause (an arrow released, the next not yet handed over)
+        // stay off.
+        if (mEnabledBeforePause)
+            this.enabled = true;
         mStartTime=Time.time;
     }
 

@@ -223,6 +223,7 @@ public class ArrowHandler : MonoBehaviour
 				// arrow.
 				EventManager.instance.OnGamePause-=OnGamePause;
 				EventManager.instance.OnGameResume-=OnGameResume;
+				Destroy (mMaterial);
 				Destroy (gameObject);
 			}
 		}
@@ -234,6 +235,7 @@ public class ArrowHandler : MonoBehaviour
 			{
 				EventManager.instance.OnGamePause-=OnGamePause;
 				EventManager.instance.OnGameResume-=OnGameResume;
+				Destroy (mMaterial);
 				Destroy (gameObject);
 			}
 		}
@@ -263,7 +265,10 @@ public class ArrowHandler : MonoBehaviour
 		// Detaches the arrow from its holder so it flies freely.
 		mtTransform.parent = null;
 		
-		FireManager.instances.Change();
+		if(FireManager.instances!=null)
+		{
+			FireManager.instances.Change();
+		}
 		if(_arrowTrail!=null)
 		{
 			_arrowTrail.enabled=true;	

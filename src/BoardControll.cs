@@ -319,6 +319,7 @@ public class BoardControll : MonoBehaviour {
 	
 			EventManager.instance.OnGamePause-=OnGamePause;
 			EventManager.instance.OnGameResume-=OnGameResume;
+			EventManager.instance._boardmanager-=BoardLevelManager;
 	
 	}
 }

@@ -64,6 +64,7 @@ public class BoardLevelManager : MonoBehaviour {
 					
 			if (_score > _boardLevel [i]._changeLevelBasedOnScore && currentBoard != null) {
 			
+				currentBoard.GetComponent<BoardControll>().DeleteReff();
 				Destroy (currentBoard);
 				int _currnet = UnityEngine.Random.Range (0, _boardLevel [i]._board.Length);
 				_movingSpeed = _boardLevel [i]._movingSpeed;

@@ -45,8 +45,8 @@ public class BoardMoment : MonoBehaviour {
 		_mTargetBoard=_boardPoint[Random.Range(0,_boardPoint.Length)].transform;
 		changeAngle =_mTargetBoard.localEulerAngles.x;
 		// Makes up to _boardPoint.Length random tries for a point more than 5 units from both the
-		// first pick and the board's current position. If every try fails, the method calls itself
-		// again.
+		// first pick and the board's current position. If every try fails, the board heads for the
+		// first pick.
 		for(int i=0;i< _boardPoint.Length;i++)
 		{
 			int _z=Random.Range(0,_boardPoint.Length);
@@ -64,7 +64,7 @@ public class BoardMoment : MonoBehaviour {
 
 		if(!momentStart)
 		{
-			StartMoment();
+			enabled=true;
 		}
 	} 
 }

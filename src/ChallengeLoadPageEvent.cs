@@ -122,9 +122,9 @@ public class ChallengeLoadPageEvent : GUIItemsManager
 				AudioSource.PlayClipAtPoint(_buttonPressClip, Vector3.zero);
 				EventManager.instance.InitGame();
 				 _screenManager.LoadScreen("PauseButton");
-				// The analytics name adds one to the stored index, e.g. CurrentChallenge 3 sends
-				// "Challenge4".
-				string mChallenge = "Challenge"+(PlayerPrefs.GetInt("CurrentChallenge")+1);
+				// The analytics name is the challenge's number, e.g. CurrentChallenge 3 sends
+				// "Challenge3".
+				string mChallenge = "Challenge"+PlayerPrefs.GetInt("CurrentChallenge");
 				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Flurry,mChallenge,null);
 			}
 			// Item names are distinct, so only one of these branches acts on a press.

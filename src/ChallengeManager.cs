@@ -97,8 +97,9 @@ public class ChallengeManager : MonoBehaviour
 	RaycastHit mHit;
 	public void OnArrowHitSetGameStats (RaycastHit mHitReference)
 	{	mHit = mHitReference;
-		mintUsedWeopon++;
+		// Character, environment and board hits count their arrow in their own handlers.
 		if (IsHitOnTarget (mHit.collider.tag)) {
+			mintUsedWeopon++;
 			OnTargetHit ();
 		} else if (IsHitOnCharachter (mHit.collider.tag)) {
 			OnCharachterHit ();
@@ -163,15 +164,15 @@ public class ChallengeManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A target hit past the arrow limit always fails. Otherwise, if this is not the last level the
-	/// result is LEVEL_FINISHED; on the last level it is LAST_STAGE_LASTLEVEL_FINISH on the last
-	/// stage and STAGE_FINISHED otherwise.
+	/// A target hit past the arrow limit always fails; a timed challenge (limit -1) has none.
+	/// Otherwise, if this is not the last level the result is LEVEL_FINISHED; on the last level it
+	/// is LAST_STAGE_LASTLEVEL_FINISH on the last stage and STAGE_FINISHED otherwise.
 	/// </summary>
 	public void OnTargetHit ()
 	{
 		mintClearedTargets++;
 
-		if (mintUsedWeopon <= _weoponLimit) {
+		if (_weoponLimit < 0 || mintUsedWeopon <= _weoponLimit) {
 
 			if (_isConsecutiveBased) {
 				mintConsecutiveShotsMade++;

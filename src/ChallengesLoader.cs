@@ -84,13 +84,16 @@ public class ChallengesLoader : MonoBehaviour
 		mntCurrentStageIndex = PlayerPrefs.GetInt (mStageKey);
 
  
-		// Only stage indexes 0 and 1 instantiate a layout; any other stored value leaves
+		// Only stage indexes 0, 1 and 2 instantiate a layout; any other stored value leaves
 		// mLoadedLevel as it was.
 		if (mntCurrentStageIndex == 0) {
 			mLoadedLevel = (GameObject)Instantiate (_stageOne [mCurrentLevelIndex], _levelCreationPoint.position, _stageOne [mCurrentLevelIndex].transform.rotation);
 		}
 		if (mntCurrentStageIndex == 1) {
 			mLoadedLevel = (GameObject)Instantiate (_stageTwo [mCurrentLevelIndex], _levelCreationPoint.position, _stageTwo [mCurrentLevelIndex].transform.rotation);
+		}
+		if (mntCurrentStageIndex == 2) {
+			mLoadedLevel = (GameObject)Instantiate (_stageThree [mCurrentLevelIndex], _levelCreationPoint.position, _stageThree [mCurrentLevelIndex].transform.rotation);
 		}
 	 
      

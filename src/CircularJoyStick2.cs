@@ -52,6 +52,8 @@ public class CircularJoyStick2 : MonoBehaviour {
 	private void Start () {
 		// Cache this component at startup instead of looking up every frame	
 		guiBoundary = new Boundary();
+		// A new joystick makes the next Update collect the list again.
+		enumeratedJoysticks = false;
 		gui = gameObject.GetComponent<GUITexture>();
 
 		// Insets are authored for a 480x320 screen. On 960x640 both factors are 2, so an inset x
@@ -127,8 +129,8 @@ public class CircularJoyStick2 : MonoBehaviour {
 	}
 	
 	private void Update () {
-		// The list is static, so one scan serves every instance. Disable clears the flag so the
-		// next Update scans again.
+		// The list is static, so one scan serves every instance. Start and Disable clear the flag
+		// so the next Update scans again.
 		if (!enumeratedJoysticks) {
 			// Collect all joysticks in the game, so we can relay finger latching messages
 			joysticks = (CircularJoyStick2[])FindObjectsOfType(typeof(CircularJoyStick2));

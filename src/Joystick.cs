@@ -50,6 +50,8 @@ public class Joystick : MonoBehaviour {
 		
 		rect = tabGUI.pixelInset;		
 		gui = GetComponent<GUITexture>();
+		// A new joystick makes the next Update collect the list again.
+		enumeratedJoysticks = false;
 
 		
 		// The layout is authored for 480x320, so a 960x640 screen gives scale factors of 2 and 2.
@@ -59,7 +61,6 @@ public class Joystick : MonoBehaviour {
 		// The height is taken from the scaled width, so the thumb comes out square whatever the
 		// screen's aspect.
 		gui.pixelInset = new Rect (gui.pixelInset.x*xscale,gui.pixelInset.y*yscale , gui.pixelInset.width*xscale, gui.pixelInset.width*xscale);//Scaling joystick
-		rect = gui.pixelInset;
 		
 		_bg.pixelInset = new Rect (_bg.pixelInset.x*xscale,_bg.pixelInset.y*yscale , _bg.pixelInset.width*xscale, _bg.pixelInset.height*yscale);//Scaling background
 
@@ -120,7 +121,7 @@ public class Joystick : MonoBehaviour {
 	}
 	void  Update	(){
 		
-		// The list is static and shared, built once by whichever joystick updates first.
+		// The list is static and shared, built by whichever joystick updates first after a Start.
 		if (!enumeratedJoysticks) {
 			joysticks = FindObjectsOfType(typeof(Joystick)) as Joystick[];
 			enumeratedJoysticks = true;

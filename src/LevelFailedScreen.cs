@@ -114,6 +114,7 @@ public class LevelFailedScreen : GUIItemsManager
 	{
 		if(!mIsPlayed && (Time.time - mLoadTime) >= mPlayWithDelay)
 		{
+			AudioSource.PlayClipAtPoint(_lostSoundClip,Vector3.zero);
 			mIsPlayed = true;
 		}
 		

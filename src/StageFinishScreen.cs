@@ -76,6 +76,7 @@ public class StageFinishScreen : GUIItemsManager {
     }
 
     public override void OnEntryAnimationCompleted() {       
+        mIsPlayed = true;
         AudioSource.PlayClipAtPoint( _winSoundClip, Vector3.zero );
     }
 }

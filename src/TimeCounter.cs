@@ -109,6 +109,7 @@ public class TimeCounter : MonoBehaviour {
 	public void TimeStart(int countdownTime){
 		enabled = true;
 		mintcountDownSeconds = countdownTime;//mintcountDownSeconds is the timelimit
+		decreaseTime = 0;
 		mFcurrenttime = Time.time;
 		mFstartTime = Time.time;
 		_gameStart = true;

@@ -236,6 +236,7 @@ public static partial class Scenes
 		Button(o, "CoinsButton", 400, 10, 60, 30);
 		over._coinsText = Coins(o);
 		over._buttonPressClip = click;
+		over._lostSoundClip = Clip("Lost");
 		return new GUIItemsManager[] { begin, pause, over };
 	}
 

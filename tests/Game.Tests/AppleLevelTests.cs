@@ -26,7 +26,8 @@ public class AppleLevelTests : GameScene
 			rules.enabled = false;
 			Object.Destroy(rules);
 			loader._stageOne = new[] { Layout("Stage1Level1", rules, 3, mLastLevel, mLastStage), Layout("Stage1Level2", rules, 2, true, false) };
-			loader._stageTwo = new[] { Layout("Stage2Level1", rules, 3, true, true) };
+			loader._stageTwo = new[] { Layout("Stage2Level1", rules, 3, true, mLastStage) };
+			loader._stageThree = new[] { Layout("Stage3Level1", rules, 3, true, true) };
 			// The board stands aside, out of the apples' line of fire.
 			foreach (level l in GameObject.Find("BoardLevelManager").GetComponent<BoardLevelManager>()._boardLevel) l._board[0].transform.position += Vector3.right;
 			ScreenManager screens = GameObject.Find("ScreenManager").GetComponent<ScreenManager>();
@@ -130,6 +131,17 @@ public class AppleLevelTests : GameScene
 		Assert.NotNull(Find("Stage2Level1(Clone)"));
 		Assert.NotNull(ArrowOnBow());
 
+		// A finished second stage goes on to the third.
+		Fresh();
+		PlayerPrefs.SetInt("SideViewStage", 1);
+		Register();
+		StartGame(AppleLevels);
+		Shoot(Six);
+		Host.Run(0.5f);
+		Click("NextStage", 1f);
+		Assert.Equal(2, PlayerPrefs.GetInt("SideViewStage"));
+		Assert.NotNull(Find("Stage3Level1(Clone)"));
+
 		Fresh();
 		Begin(true, true);
 		Shoot(Six);
@@ -152,5 +164,26 @@ public class AppleLevelTests : GameScene
 		Assert.False(worn.rigidbody.isKinematic);
 		Assert.True(worn.position.y < height);
 		Assert.NotNull(Find("BloodParticles(Clone)"));
+	}
+
+	[Fact]
+	public void J21_AnAppleHitInATimedChallengeLeavesTheResultToTheClock()
+	{
+		Host.RegisterScene(2, () =>
+		{
+			Scenes.Challenge();
+			GameObject figure = Obj("Figure");
+			RagDollAnimation ragdoll = Add<RagDollAnimation>(figure);
+			ragdoll.bodies = new Rigidbody[0];
+			ragdoll._apple = new[] { Body(figure, "Apple1", "Apple", new Vector3(0, 1.5f, 5), new Vector3(0.3f, 0.3f, 0.3f)) };
+			ragdoll._appleClone = Body(Host.Prefab("AppleClone"), null, null, Vector3.zero, new Vector3(0.3f, 0.3f, 0.3f)).transform;
+		});
+		PlayerPrefs.SetInt("CurrentChallenge", 5);
+		StartGame(2);
+		Shoot(Six);
+		Host.Run(2.5f);
+		Assert.False(Find("Apple1").renderer.enabled);
+		Assert.Equal(GameManager.eGameStatus.RUNNING, Status);
+		Assert.NotNull(ArrowOnBow());
 	}
 }

@@ -41,7 +41,7 @@ public class ChallengeTests : GameScene
 		Click("StartGameButton", 1f);
 		Assert.True(IsOpen("PauseButton"));
 		Assert.NotNull(ArrowOnBow());
-		Assert.Contains("Send_Flurry Challenge4", Platform.Requests);
+		Assert.Contains("Send_Flurry Challenge3", Platform.Requests);
 		Host.Run(2f);
 		Assert.Null(Find("ChallengeDisplay(Clone)"));
 

@@ -32,6 +32,9 @@ public class ClassicTests : GameScene
 	public void J12_AFullPullShootsFasterThanAShortOne()
 	{
 		StartGame();
+		// The new arrow leaves the power bar in its place.
+		Rect bar = Find("progressBar2").guiTexture.pixelInset;
+		Assert.True(bar.y > 0 && bar.height > 0, "power bar at " + bar);
 		GameObject arrow = ArrowOnBow();
 		Shoot(Ten);
 		Assert.Null(arrow.transform.parent);
@@ -48,6 +51,13 @@ public class ClassicTests : GameScene
 		Shoot(Ten, 3);
 		float speed = arrow.rigidbody.velocity.magnitude;
 		Assert.True(speed > 10f && speed < 15f, "short pull speed " + speed);
+
+		// As in a scene without a fire manager, the arrow still leaves with its trail.
+		Host.Run(2f);
+		FireManager.instances = null;
+		arrow = ArrowOnBow();
+		Shoot(Ten);
+		Assert.True(arrow.GetComponent<ArrowHandler>()._arrowTrail.enabled);
 	}
 
 	[Fact]
@@ -235,6 +245,8 @@ public class ClassicTests : GameScene
 		Click("Resume", 0.5f);
 		Assert.True(IsOpen("PauseButton"));
 		Assert.Equal(GameManager.eGameStatus.RUNNING, Status);
+		// The released arrow is not the controls' to draw again until the next one comes.
+		Assert.False(Find("Archer").GetComponent<ArrowDragAndTarget>().enabled);
 		Host.Run(1.5f);
 		Assert.Equal("6", Label("Score_Text"));
 	}

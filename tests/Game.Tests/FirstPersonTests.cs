@@ -54,7 +54,7 @@ public class FirstPersonTests : GameScene
 
 			GUITexture track = Raw(Obj("SpeedThumbBG"), "SpeedThumbBG", 400, 80, 40, 120);
 			GUITexture thumb = Raw(Obj("SpeedThumb"), "SpeedThumb", 400, 120, 40, 40);
-			GUITexture tab = Raw(Obj("SpeedThumbAlpha"), "SpeedTab", 400, 120, 40, 40);
+			GUITexture tab = Raw(Obj("SpeedThumbAlpha"), "SpeedTab", 400, 100, 40, 40);
 			JoystickControlsManager slider = Add<JoystickControlsManager>(Obj("JoystickControlsManager"));
 			slider._arrowDragAndTargetManager = sub;
 			slider._speedThumb = tab;
@@ -97,6 +97,8 @@ public class FirstPersonTests : GameScene
 	public void J28_TheStickTurnsTheThumbPullsAndItsReleaseShootsAlongTheCamera()
 	{
 		StartGame(FirstPerson);
+		// With no finger down the speed tab rests at its own place, not the thumb's.
+		Assert.Equal(200f, Find("SpeedTab").guiTexture.pixelInset.y);
 		GameObject arrow = ArrowOnBow();
 		Transform body = Find("FPSBody").transform;
 		Finger(TouchPhase.Began, 150, 120);
