@@ -15,7 +15,7 @@ public class ChallengeComplete : MonoBehaviour
 		// Asks for a rating when ReviewPoint exceeds _reviewCounter, then restarts that count.
 		// Only the callback sets reviewComplete, which stops further asks.
 		if (PlayerPrefs.GetInt ("ReviewPoint") > _reviewCounter && PlayerPrefs.GetInt ("reviewComplete") != 1) {
-			ExternalInterfaceHandler.Instance.SendRequest (eEXTERNAL_REQ_TYPE.RateApplication, string.Empty, new ExternalInterfaceHandler.ReceivedCallBack (this.InAppPurchase));
+			ExternalInterfaceHandler.Instance.SendRequest (eEXTERNAL_REQ_TYPE.RateApplication, string.Empty, InAppPurchase);
 			PlayerPrefs.SetInt ("ReviewPoint", 0);
 		}
 		Achievement.instances.ThirdAchiveMent ();

@@ -44,8 +44,7 @@ public class ChallengeLoadPageEvent : GUIItemsManager
 		
 		_loadingScreen = GameObject.Find("Image_Loading").guiTexture;
 
-		_currentChallengeNo.text = (PlayerPrefs.GetInt("CurrentChallenge") )
-			.ToString();
+		_currentChallengeNo.text = PlayerPrefs.GetInt("CurrentChallenge").ToString();
 		// CurrentChallenge 1 to 15 maps to _Challenge[n-1], so the array needs an entry for every
 		// value used; other values leave the text unchanged.
 		switch(PlayerPrefs.GetInt("CurrentChallenge"))

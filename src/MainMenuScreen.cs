@@ -122,8 +122,8 @@ public class MainMenuScreen : GUIItemsManager
 			AudioSource.PlayClipAtPoint(_buttonPressClip,Vector3.zero);
 
             Physics.gravity = new Vector3(0, -9.8f, 0);
-			Time.fixedDeltaTime=(float)0.01; 
-			Time.maximumDeltaTime=(float)0.02;
+			Time.fixedDeltaTime=0.01f; 
+			Time.maximumDeltaTime=0.02f;
 
 			//assig the level to load
 			PlayerPrefs.SetInt("LevelToLoad",1);
@@ -151,7 +151,7 @@ public class MainMenuScreen : GUIItemsManager
 			AudioSource.PlayClipAtPoint(_buttonPressClip,Vector3.zero);
 			if(PlayerPrefs.GetInt("SoundOff")==1)
 			{
-				_soundGUITexture.texture=_soundOnImage as Texture;
+				_soundGUITexture.texture=_soundOnImage;
 
 				_soundButton._texNormalState=_soundOnImage as Texture2D;
 

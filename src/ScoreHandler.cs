@@ -232,7 +232,6 @@ public class ScoreHandler : MonoBehaviour {
                 {
                     mScoreManager._MorethanOneShotnumberlimit += 1;
                 }
-                GameManager.instance._totalScore = GameManager.instance._totalScore;
                 break;
             default: break;
         }

@@ -244,7 +244,6 @@ public class ScoreManager : MonoBehaviour
 					}
 			}
 		}
-		return;
 	}
 	bool mCheckGameMode;
 }

@@ -46,7 +46,7 @@ public class SettingsPageEvent : GUIItemsManager
             }
             else if( item.name == "SoundButton" ) {
                 if( PlayerPrefs.GetInt( "SoundOff" ) == 1 ) {
-                    _soundGUITexture.texture = (Texture2D) _soundOnImage;
+                    _soundGUITexture.texture = _soundOnImage;
                     _soundButton._texNormalState = (Texture2D) _soundOnImage;
                     _soundButton._texSelectedState = (Texture2D) _soundOnImage;
                     _soundButton._texHoverState = (Texture2D) _soundOnImage;

@@ -18,7 +18,7 @@ public class ShowScoreScreen : GUIItemsManager {
             mScoreManager = mGameManager.GetComponent<ScoreManager>();
         }
         
-       ((Transform)_Score).transform.position = new Vector3( EventManager.instance._tragetHitPoint.x, EventManager.instance._tragetHitPoint.y + 0.023f, -8f );
+       _Score.position = new Vector3( EventManager.instance._tragetHitPoint.x, EventManager.instance._tragetHitPoint.y + 0.023f, -8f );
        _entryMenu._EndPos = new Vector3( EventManager.instance._tragetHitPoint.x, EventManager.instance._tragetHitPoint.y + 0.023f, -8f );
        Debug.Log("EventManager.instance._tragetHitPoint=="+EventManager.instance._tragetHitPoint);
     }

@@ -18,7 +18,7 @@ public class SpecialEffectsManager : MonoBehaviour
 	void Start () 
 	{
 		// Subscribes to EventManager so effects can be triggered by name elsewhere.
-		EventManager.instance._showEffects +=	new EventManager.ShowEffects(ShowEffects);
+		EventManager.instance._showEffects +=	ShowEffects;
  	}
  	public void ShowRagDollEffects (RaycastHit mHit )
 	{

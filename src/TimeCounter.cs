@@ -121,14 +121,14 @@ public class TimeCounter : MonoBehaviour {
 		
 		// Show time 
 
-		_secondBackground.GetComponent<GUITexture>().enabled = true;
-		_timebar.GetComponent<GUIText>().enabled = true;
-		_minute.GetComponent<GUIText>().enabled = true;
-		_second.GetComponent<GUIText>().enabled = true;
+		_secondBackground.enabled = true;
+		_timebar.enabled = true;
+		_minute.enabled = true;
+		_second.enabled = true;
 
 		// The arrow counter is hidden while the timer is shown.
-		_arrowValue.GetComponent<GUIText>().enabled = false;
-		_arrowIcon.GetComponent<GUITexture>().enabled = false;
+		_arrowValue.enabled = false;
+		_arrowIcon.enabled = false;
 	}
 
 	public void Pause()
