@@ -11,9 +11,7 @@ public class MainMenuArrow : GUIItemsManager
 	void Start () 
 	{
 		Init();
-		GameObject tArrowPower;
-		tArrowPower=GameObject.Find("ScreenManager");
-		mScreenManager=tArrowPower.GetComponent<ScreenManager>();
+		mScreenManager=GameObject.Find("ScreenManager").GetComponent<ScreenManager>();
 	}
 	
 	public override void OnEntryAnimationCompleted() 

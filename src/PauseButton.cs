@@ -54,8 +54,7 @@ public class PauseButton : GUIItemsManager
 				GameManager.instance.ChangeLayer();
 				if(Application.loadedLevel==2)//Second page Arrow Power UP
 				{
-					GameObject tArrowPower;
-					tArrowPower=GameObject.Find("ArrowPowerUpManager");
+					GameObject tArrowPower=GameObject.Find("ArrowPowerUpManager");
 					ScreenManager tArrowScreenManager=tArrowPower.GetComponent<ScreenManager>();
 					tArrowScreenManager.LoadScreen("DefaultPowerup");
 				}

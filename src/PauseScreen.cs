@@ -69,8 +69,7 @@ public class PauseScreen : GUIItemsManager
 
 			_screenManager.LoadScreen("PauseButton");
 			GameManager.instance.ChangeDefaultLayer();
-			GameObject tArrowPower;
-			tArrowPower=GameObject.Find("ArrowPowerUpManager");
+			GameObject tArrowPower=GameObject.Find("ArrowPowerUpManager");
 			ScreenManager tArrowScreenManager=tArrowPower.GetComponent<ScreenManager>();
 			tArrowScreenManager.LoadScreen("ArrowPowerUp");
 			mMenuPressed=false;
