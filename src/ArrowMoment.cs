@@ -17,7 +17,7 @@ public class ArrowMoment : MonoBehaviour {
 	private ArrowControll mSarrowControll;
 	private PowerBar mSpowerBar;
 	private Transform mtmyObject;
-	private float X1;
+	private float mFstringZ;
 	private float roat;
 	private Ray ray1;
 	private RaycastHit hit;
@@ -74,7 +74,7 @@ public class ArrowMoment : MonoBehaviour {
 				if(Mathf.Abs(InputCont.instances.deltaXAndDeltaY().x) > Mathf.Abs(InputCont.instances.deltaXAndDeltaY().y))
 				{
 					if (mVstartTouchPosition.x < Input.mousePosition.x) {
-						X1 = mSarrowControll._string.localPosition.z + mSarrowControll._ArrowSpeed * InputCont.instances.deltaXAndDeltaY().x * Time.deltaTime;
+						mFstringZ = mSarrowControll._string.localPosition.z + mSarrowControll._ArrowSpeed * InputCont.instances.deltaXAndDeltaY().x * Time.deltaTime;
 						mSarrowControll._string.Translate (0, mSarrowControll._ArrowSpeed * InputCont.instances.deltaXAndDeltaY().x * Time.deltaTime, 0);
 						if (mSarrowControll._string.localPosition.z <= -1.14f) {
 							mSarrowControll._string.localPosition = new Vector3 (mSarrowControll._string.localPosition.x, mSarrowControll._string.localPosition.y, -1.135f);

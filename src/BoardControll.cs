@@ -31,7 +31,7 @@ public class BoardControll : MonoBehaviour {
 	
 	private StoreMomentPoint mStoreMomentPoint;
 	private GameObject mMomentPointManager;
-	private Vector3 o1;
+	private Vector3 mTargetPosition;
 	
 	public string[] _pos;
 
@@ -161,14 +161,14 @@ public class BoardControll : MonoBehaviour {
 			if (mtargetPoint == null) {
 				
 				mtargetPoint = mMovingPointhorizontal [Random.Range (0, mMovingPointhorizontal.Length)];
-				o1=mtargetPoint.position;
+				mTargetPosition=mtargetPoint.position;
 						
 			} else if (mtargetPoint != null && Vector3.Distance (transform.position, mtargetPoint.position) < 0.05f) { 
 				mtargetPoint = null;
 			} 
 			
 
-			transform.position = Vector3.MoveTowards (transform.position, o1, mfmovingSpeed * Time.deltaTime);	
+			transform.position = Vector3.MoveTowards (transform.position, mTargetPosition, mfmovingSpeed * Time.deltaTime);	
 				
 			break;
 			
@@ -176,13 +176,13 @@ public class BoardControll : MonoBehaviour {
 			if (mtargetPoint == null) {
 			
 				mtargetPoint = mMovingPointvertical [Random.Range (0, mMovingPointvertical.Length)];
-				o1=mtargetPoint.position;
+				mTargetPosition=mtargetPoint.position;
 						
 			} else if (mtargetPoint != null && Vector3.Distance (transform.position, mtargetPoint.position) < 0.05f) { 
 				mtargetPoint = null;
 			} 
 			
-			transform.position = Vector3.MoveTowards (transform.position, o1, mfmovingSpeed * Time.deltaTime);	
+			transform.position = Vector3.MoveTowards (transform.position, mTargetPosition, mfmovingSpeed * Time.deltaTime);	
 			
 			break;
 			
@@ -190,13 +190,13 @@ public class BoardControll : MonoBehaviour {
 			if (mtargetPoint == null) {
 		
 				mtargetPoint = mMovingPoint [Random.Range (0, mMovingPoint.Length)];
-				o1=mtargetPoint.position;
+				mTargetPosition=mtargetPoint.position;
 						
-			} else if (mtargetPoint != null && Vector3.Distance (transform.position, o1) < 0.05f) { 
+			} else if (mtargetPoint != null && Vector3.Distance (transform.position, mTargetPosition) < 0.05f) { 
 				mtargetPoint = null;
 			} 
 			
-			transform.position = Vector3.MoveTowards (transform.position, o1, mfmovingSpeed * Time.deltaTime);
+			transform.position = Vector3.MoveTowards (transform.position, mTargetPosition, mfmovingSpeed * Time.deltaTime);
 				
 			break;
 			
@@ -231,14 +231,14 @@ public class BoardControll : MonoBehaviour {
 			if (mtargetPoint == null) {
 				
 				mtargetPoint = mMovingPointhorizontal [Random.Range (0, mMovingPointhorizontal.Length)];
-				o1 = mtargetPoint.position;
+				mTargetPosition = mtargetPoint.position;
 						
 			} else if (mtargetPoint != null && Vector3.Distance (transform.position, mtargetPoint.position) < 0.05f) { 
 				mtargetPoint = null;
 			} 
 			
 
-			transform.position = Vector3.MoveTowards (transform.position, o1, mfmovingSpeed * Time.deltaTime);	
+			transform.position = Vector3.MoveTowards (transform.position, mTargetPosition, mfmovingSpeed * Time.deltaTime);	
 			if (transform.localScale.x > _minScallingValue && !scallingIncrease && !mBcheckPlatform) {
 			
 				transform.localScale = Vector3.MoveTowards (transform.localScale, new Vector3 (_minScallingValue, _minScallingValue, transform.localScale.z), mscallingSpeed * Time.deltaTime);
@@ -264,13 +264,13 @@ public class BoardControll : MonoBehaviour {
 			if (mtargetPoint == null) {
 			
 				mtargetPoint = mMovingPointvertical [Random.Range (0, mMovingPointvertical.Length)];
-				o1 = mtargetPoint.position;
+				mTargetPosition = mtargetPoint.position;
 						
 			} else if (mtargetPoint != null && Vector3.Distance (transform.position, mtargetPoint.position) < 0.05f) { 
 				mtargetPoint = null;
 			} 
 			
-			transform.position = Vector3.MoveTowards (transform.position, o1, mfmovingSpeed * Time.deltaTime);	
+			transform.position = Vector3.MoveTowards (transform.position, mTargetPosition, mfmovingSpeed * Time.deltaTime);	
 			if (transform.localScale.x > _minScallingValue && !scallingIncrease && !mBcheckPlatform) {
 			
 				transform.localScale = Vector3.MoveTowards (transform.localScale, new Vector3 (_minScallingValue, _minScallingValue, transform.localScale.z), mscallingSpeed * Time.deltaTime);

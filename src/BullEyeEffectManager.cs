@@ -40,7 +40,7 @@ public class BullEyeEffectManager : MonoBehaviour {
 			Animations.Scale(gameObject, Vector3.zero, _ScalefinalPostion, _scallingTime, _scallingDelay, _EaseType.linear);
 			
 			//casting arrow
-			StartCoroutine(Example());
+			StartCoroutine(CastArrow());
 
 		}
 		
@@ -64,7 +64,7 @@ public class BullEyeEffectManager : MonoBehaviour {
 		
 	}
 	
-	IEnumerator Example()
+	IEnumerator CastArrow()
 	{
 		print (Time.time);
 		// The arrow spawns 0.3 s after scaling starts, at the prefab's own position and rotation.

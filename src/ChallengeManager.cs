@@ -234,9 +234,9 @@ public class ChallengeManager : MonoBehaviour
 		// Hitting a character always fails the level and releases the apples to fall under
 		// physics.
 		GameManager.instance.SetGameStatus (GameManager.eGameStatus.LEVEL_FAILED);
-		foreach (GameObject APple in _apples) {
-			APple.rigidbody.isKinematic = false;
-			APple.rigidbody.constraints = RigidbodyConstraints.None;
+		foreach (GameObject apple in _apples) {
+			apple.rigidbody.isKinematic = false;
+			apple.rigidbody.constraints = RigidbodyConstraints.None;
 		}
 	}
 

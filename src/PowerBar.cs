@@ -15,7 +15,7 @@ public class PowerBar : MonoBehaviour {
     public float _distances;
 
     public Transform _movingObject;
-    private float x1;
+    private float mFmovingObjectX;
     public bool ShowProgressBar
     {
         get { return mbShowProgressBar; }
@@ -45,7 +45,7 @@ public class PowerBar : MonoBehaviour {
             // A linear map: when the bar value is -0.4700546 the result equals
             // _intialPoint.position.x.
             mFcurrentBarStatus = (_endPostion.localPosition.x - _intialPoint.localPosition.x) / -0.6632184f * (mFcurrentBarValue - -0.4700546f) + _intialPoint.position.x;
-            x1 = (14.469029f * mFcurrentBarStatus) - 1.75f;
+            mFmovingObjectX = (14.469029f * mFcurrentBarStatus) - 1.75f;
             _emptygameObject.position = new Vector3(mFcurrentBarStatus, _emptygameObject.position.y, _emptygameObject.position.z);
             
             // These clamps run after the marker was placed, so they change only the stored status
@@ -83,8 +83,8 @@ public class PowerBar : MonoBehaviour {
         mfdistances = 0f;
         _distances = 0f;
         mFcurrentBarStatus = 0f;
-        x1 = 0.0f;
-        // Matches x1 at zero status: 14.469029 * 0 - 1.75 = -1.75.
+        mFmovingObjectX = 0.0f;
+        // Matches mFmovingObjectX at zero status: 14.469029 * 0 - 1.75 = -1.75.
         _movingObject.position = new Vector3(-1.75f,_movingObject.position.y , _movingObject.position.z);
     }
 }

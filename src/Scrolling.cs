@@ -10,7 +10,7 @@ public class Scrolling : ScrollAndPaging {
     public Transform _changeScroll;
     
     private GameObject mMainScreenManager;
-    private ChallengePage mScreenManager;
+    private ChallengePage mChallengePage;
     
     private GameObject mGameScreenManager;
     private ScreenManager mGameScreen;
@@ -21,7 +21,7 @@ public class Scrolling : ScrollAndPaging {
     {
         InitScroll();
         mMainScreenManager = GameObject.Find("ChallengePage(Clone)");
-        mScreenManager = mMainScreenManager.GetComponent<ChallengePage>();
+        mChallengePage = mMainScreenManager.GetComponent<ChallengePage>();
         
         mGameScreenManager = GameObject.Find("ScreenManager");
         mGameScreen = mGameScreenManager.GetComponent<ScreenManager>();
@@ -31,7 +31,7 @@ public class Scrolling : ScrollAndPaging {
         if (meState == eGUI_ITEMS_MANAGER_STATE.Settled) {
             if (item.name == "Challenge1Button")
             {
-                mScreenManager.CloseSubScreenManager();                
+                mChallengePage.CloseSubScreenManager();                
                 PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                 PlayerPrefs.SetInt("CurrentChallenge", 1);
                 mGameScreen.LoadScreen("LoadingScreen");
@@ -41,7 +41,7 @@ public class Scrolling : ScrollAndPaging {
             }
             else if (item.name == "Challenge2Button") {
                 if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge1") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 2);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -51,7 +51,7 @@ public class Scrolling : ScrollAndPaging {
                 }
             } else if (item.name == "Challenge3Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge2") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 3);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -61,7 +61,7 @@ public class Scrolling : ScrollAndPaging {
                 }
              }else if (item.name == "Challenge4Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge3") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 4);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -71,7 +71,7 @@ public class Scrolling : ScrollAndPaging {
                 }
              }else if (item.name == "Challenge5Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge4") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 5);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -81,7 +81,7 @@ public class Scrolling : ScrollAndPaging {
                 }
              }else if (item.name == "Challenge6Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge5") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 6);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -91,7 +91,7 @@ public class Scrolling : ScrollAndPaging {
                 }
              }else if (item.name == "Challenge7Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge6") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 7);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -101,7 +101,7 @@ public class Scrolling : ScrollAndPaging {
                 }
              }else if (item.name == "Challenge8Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge7") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 8);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -111,7 +111,7 @@ public class Scrolling : ScrollAndPaging {
                 }
              }else if (item.name == "Challenge9Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge8") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 9);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -121,7 +121,7 @@ public class Scrolling : ScrollAndPaging {
                 }
              }else if (item.name == "Challenge10Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge9") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 10);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -131,7 +131,7 @@ public class Scrolling : ScrollAndPaging {
                 }
              }else if (item.name == "Challenge11Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge10") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 11);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -141,7 +141,7 @@ public class Scrolling : ScrollAndPaging {
                 }
              }else if (item.name == "Challenge12Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge11") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 12);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -151,7 +151,7 @@ public class Scrolling : ScrollAndPaging {
                 }
              }else if (item.name == "Challenge13Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge12") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 13);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -161,7 +161,7 @@ public class Scrolling : ScrollAndPaging {
                 }
              }else if (item.name == "Challenge14Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge13") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 14);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -171,7 +171,7 @@ public class Scrolling : ScrollAndPaging {
                 }
              }else if (item.name == "Challenge15Button") {
                  if (PlayerPrefs.GetInt("UnlockChallenge") == 1 || PlayerPrefs.GetInt("Nochallenge14") == 1) {
-                    mScreenManager.CloseSubScreenManager();                    
+                    mChallengePage.CloseSubScreenManager();                    
                     PlayerPrefs.SetInt("LevelToLoad", (int)GameManager.eGameScene.Game);
                     PlayerPrefs.SetInt("CurrentChallenge", 15);
                     mGameScreen.LoadScreen("LoadingScreen");
@@ -187,11 +187,11 @@ public class Scrolling : ScrollAndPaging {
     }
 	
 	
-    IEnumerator Example() {
+    IEnumerator SetScrollIndicatorLayer() {
         yield return new WaitForSeconds(0.15f);
-        GameObject o1 = GameObject.Find("Scrollindicater(Clone)");
-        if (o1 != null) {
-            o1.gameObject.layer = 31;
+        GameObject indicator = GameObject.Find("Scrollindicater(Clone)");
+        if (indicator != null) {
+            indicator.gameObject.layer = 31;
 
         }
     }
