@@ -94,7 +94,7 @@ public class AppleLevelTests : GameScene
 	}
 
 	[Fact]
-	public void J29_ClearingTheAppleCompletesTheLevelAndNextLevelGoesOn()
+	public void ClearingTheAppleCompletesTheLevelAndNextLevelGoesOn()
 	{
 		Begin(false, false);
 		Shoot(Six);
@@ -118,7 +118,7 @@ public class AppleLevelTests : GameScene
 	}
 
 	[Fact]
-	public void J29_TheLastLevelFinishesTheStageOrTheGame()
+	public void TheLastLevelFinishesTheStageOrTheGame()
 	{
 		Begin(true, false);
 		Shoot(Six);
@@ -150,7 +150,7 @@ public class AppleLevelTests : GameScene
 	}
 
 	[Fact]
-	public void J29_HittingTheCharacterFailsTheLevelAndTheApplesFall()
+	public void HittingTheCharacterFailsTheLevelAndTheApplesFall()
 	{
 		Begin(false, false);
 		Transform worn = Find("HeadApple").transform;
@@ -167,7 +167,7 @@ public class AppleLevelTests : GameScene
 	}
 
 	[Fact]
-	public void J21_AnAppleHitInATimedChallengeLeavesTheResultToTheClock()
+	public void AnAppleHitInATimedChallengeLeavesTheResultToTheClock()
 	{
 		Host.RegisterScene(2, () =>
 		{

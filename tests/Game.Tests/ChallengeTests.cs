@@ -26,7 +26,7 @@ public class ChallengeTests : GameScene
 	}
 
 	[Fact]
-	public void J19_TheLoadPageShowsTheChallengeAndStartTakesItsLimits()
+	public void TheLoadPageShowsTheChallengeAndStartTakesItsLimits()
 	{
 		PlayerPrefs.SetInt("CurrentChallenge", 3);
 		PlayerPrefs.SetInt("LevelToLoad", 2);
@@ -51,7 +51,7 @@ public class ChallengeTests : GameScene
 	}
 
 	[Fact]
-	public void J20_ScoreWithinArrows()
+	public void ScoreWithinArrows()
 	{
 		Assert.True(Completes(1, Ten, Six));
 		Assert.False(Completes(1, Six, Six));
@@ -64,21 +64,21 @@ public class ChallengeTests : GameScene
 	}
 
 	[Fact]
-	public void J20_ARunOfRingScores()
+	public void ARunOfRingScores()
 	{
 		Assert.True(Completes(6, Ground, Ground, Ten, Ten));
 		Assert.False(Completes(6, Ten, Six, Ten, Ground));
 	}
 
 	[Fact]
-	public void J20_ShotsInOneRing()
+	public void ShotsInOneRing()
 	{
 		Assert.True(Completes(7, Ten, Ten, Six));
 		Assert.False(Completes(7, Ten, Six, Six));
 	}
 
 	[Fact]
-	public void J20_ScoreWithinTimeFailsWhenTheTimeRunsOutShort()
+	public void ScoreWithinTimeFailsWhenTheTimeRunsOutShort()
 	{
 		PlayerPrefs.SetInt("CurrentChallenge", 5);
 		StartGame(2);
@@ -88,7 +88,7 @@ public class ChallengeTests : GameScene
 	}
 
 	[Fact]
-	public void J21_TheTimerCountsDownStopsWhilePausedAndJudgesAtZero()
+	public void TheTimerCountsDownStopsWhilePausedAndJudgesAtZero()
 	{
 		PlayerPrefs.SetInt("CurrentChallenge", 5);
 		PlayerPrefs.SetInt("LevelToLoad", 2);
@@ -116,7 +116,7 @@ public class ChallengeTests : GameScene
 	}
 
 	[Fact]
-	public void J22_ACompletedChallengePaysMarksItDoneAndNextLoadsTheNextOne()
+	public void ACompletedChallengePaysMarksItDoneAndNextLoadsTheNextOne()
 	{
 		for (int n = 2; n <= 5; n++) PlayerPrefs.SetInt("Nochallenge" + n, 1);
 		PlayerPrefs.SetInt("CurrentChallenge", 1);
@@ -149,7 +149,7 @@ public class ChallengeTests : GameScene
 	}
 
 	[Fact]
-	public void J22_ALostChallengeOffersRestartShopAndMenu()
+	public void ALostChallengeOffersRestartShopAndMenu()
 	{
 		Assert.False(Completes(1, Six, Six));
 		Assert.Equal(0, PlayerPrefs.GetInt("totalCoins"));
@@ -169,7 +169,7 @@ public class ChallengeTests : GameScene
 	}
 
 	[Fact]
-	public void J23_ChallengePauseResumesRestartsAndGoesToTheMenu()
+	public void ChallengePauseResumesRestartsAndGoesToTheMenu()
 	{
 		PlayerPrefs.SetInt("CurrentChallenge", 1);
 		PlayerPrefs.SetInt("SideViewBest", 9);

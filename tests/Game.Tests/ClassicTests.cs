@@ -4,7 +4,7 @@ using Xunit;
 public class ClassicTests : GameScene
 {
 	[Fact]
-	public void J11_StartGameButtonStartsAndARestartStartsAtOnce()
+	public void StartGameButtonStartsAndARestartStartsAtOnce()
 	{
 		Load(1, 0.5f);
 		Assert.True(IsOpen("ClassicModeLoading"));
@@ -29,7 +29,7 @@ public class ClassicTests : GameScene
 	}
 
 	[Fact]
-	public void J12_AFullPullShootsFasterThanAShortOne()
+	public void AFullPullShootsFasterThanAShortOne()
 	{
 		StartGame();
 		// The new arrow leaves the power bar in its place.
@@ -61,7 +61,7 @@ public class ClassicTests : GameScene
 	}
 
 	[Fact]
-	public void J13_AnArrowSticksInTheBoardAndOneOnTheGroundFadesAway()
+	public void AnArrowSticksInTheBoardAndOneOnTheGroundFadesAway()
 	{
 		StartGame();
 		GameObject arrow = ArrowOnBow();
@@ -97,7 +97,7 @@ public class ClassicTests : GameScene
 	}
 
 	[Fact]
-	public void J14_TheRingPicksThePointsAndABullsEyeCounts()
+	public void TheRingPicksThePointsAndABullsEyeCounts()
 	{
 		StartGame();
 		Shoot(Six);
@@ -129,7 +129,7 @@ public class ClassicTests : GameScene
 	}
 
 	[Fact]
-	public void J15_TheNextArrowComesAfterTheDelayAndTheCountGoesDown()
+	public void TheNextArrowComesAfterTheDelayAndTheCountGoesDown()
 	{
 		StartGame();
 		Assert.Equal("10", Label("ArrowsLeft_Value"));
@@ -143,7 +143,7 @@ public class ClassicTests : GameScene
 	}
 
 	[Fact]
-	public void J16_PassingTheLevelScoreBringsANewBoardLevel()
+	public void PassingTheLevelScoreBringsANewBoardLevel()
 	{
 		StartGame();
 		for (int shot = 0; shot < 3; shot++)
@@ -163,7 +163,7 @@ public class ClassicTests : GameScene
 	}
 
 	[Fact]
-	public void J16_ANewBestInALaterGameOpensNewHighScore()
+	public void ANewBestInALaterGameOpensNewHighScore()
 	{
 		PlayerPrefs.SetInt("SideViewBest", 5);
 		PlayerPrefs.SetInt("SecondTime", 1);
@@ -188,7 +188,7 @@ public class ClassicTests : GameScene
 	}
 
 	[Fact]
-	public void J17_TheLastArrowOpensGameOverWithItsNumbers()
+	public void TheLastArrowOpensGameOverWithItsNumbers()
 	{
 		PlayToGameOver();
 		Assert.True(IsOpen("ClassicModeGameOverScreen"));
@@ -210,7 +210,7 @@ public class ClassicTests : GameScene
 	}
 
 	[Fact]
-	public void J17_GameOverMenuShopAndResetGame()
+	public void GameOverMenuShopAndResetGame()
 	{
 		PlayToGameOver();
 		Click("Shop");
@@ -228,7 +228,7 @@ public class ClassicTests : GameScene
 	}
 
 	[Fact]
-	public void J18_PauseFreezesTheFlyingArrowAndResumeLetsItFlyOn()
+	public void PauseFreezesTheFlyingArrowAndResumeLetsItFlyOn()
 	{
 		StartGame();
 		GameObject arrow = ArrowOnBow();
@@ -252,7 +252,7 @@ public class ClassicTests : GameScene
 	}
 
 	[Fact]
-	public void J18_PauseRestartAndMenuGoThroughTheLoadingScreen()
+	public void PauseRestartAndMenuGoThroughTheLoadingScreen()
 	{
 		StartGame();
 		Click("Pause");

@@ -94,7 +94,7 @@ public class FirstPersonTests : GameScene
 	}
 
 	[Fact]
-	public void J28_TheStickTurnsTheThumbPullsAndItsReleaseShootsAlongTheCamera()
+	public void TheStickTurnsTheThumbPullsAndItsReleaseShootsAlongTheCamera()
 	{
 		StartGame(FirstPerson);
 		// With no finger down the speed tab rests at its own place, not the thumb's.

@@ -11,7 +11,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J1_LaunchScreenGivesWayToTheMainMenu()
+	public void LaunchScreenGivesWayToTheMainMenu()
 	{
 		PlayerPrefs.SetInt("FirstAchiveMentCom", 1);
 		Load(0);
@@ -30,7 +30,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J1_BuildTypeHidesTheButtonsItDoesNotSell()
+	public void BuildTypeHidesTheButtonsItDoesNotSell()
 	{
 		Platform.BuildType = eEXTERNAL_Build_Type.Premium;
 		OpenMainMenu();
@@ -45,7 +45,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J2_SoundButtonFlipsTheSoundAndTheSceneKeepsIt()
+	public void SoundButtonFlipsTheSoundAndTheSceneKeepsIt()
 	{
 		OpenMainMenu();
 		Click("SoundButton");
@@ -64,7 +64,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J3_SettingsFlipTheTutorialAndGoBack()
+	public void SettingsFlipTheTutorialAndGoBack()
 	{
 		OpenMainMenu();
 		Click("SettingsButton");
@@ -81,7 +81,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J4_ShopSellsCoinsSuperArrowsAndTheChallenges()
+	public void ShopSellsCoinsSuperArrowsAndTheChallenges()
 	{
 		OpenMainMenu();
 		Click("ShopButton");
@@ -104,7 +104,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J5_UnpaidPurchasesCreditNothing()
+	public void UnpaidPurchasesCreditNothing()
 	{
 		OpenMainMenu();
 		Click("CoinsButton");
@@ -117,7 +117,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J5_PaidPurchasesCreditCoinsRemoveAdsAndUnlockChallenges()
+	public void PaidPurchasesCreditCoinsRemoveAdsAndUnlockChallenges()
 	{
 		OpenMainMenu();
 		Platform.PayNextPurchase();
@@ -143,7 +143,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J6_GameCenterChecksAndShowsTheAchievements()
+	public void GameCenterChecksAndShowsTheAchievements()
 	{
 		PlayerPrefs.SetInt("TotalSuperArrowUsed", 40);
 		PlayerPrefs.SetInt("HithatrickShot", 20);
@@ -157,7 +157,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J7_BackKeyOnTheMainMenuAsksToQuit()
+	public void BackKeyOnTheMainMenuAsksToQuit()
 	{
 		OpenMainMenu();
 		Back();
@@ -165,7 +165,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J8_ClassicModeOpensTheLoadingScreenAndLoadsScene1()
+	public void ClassicModeOpensTheLoadingScreenAndLoadsScene1()
 	{
 		OpenMainMenu();
 		Click("ClassicMode", 0.1f);
@@ -185,7 +185,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J9_OnlyAnOpenChallengeLoadsScene2()
+	public void OnlyAnOpenChallengeLoadsScene2()
 	{
 		PlayerPrefs.SetInt("Nochallenge1", 1);
 		OpenMainMenu();
@@ -210,7 +210,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J9_TheListTurnsAPageADragAndTheBackKeyClosesIt()
+	public void TheListTurnsAPageADragAndTheBackKeyClosesIt()
 	{
 		OpenMainMenu();
 		Click("StandardMode", 1.5f);
@@ -229,7 +229,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void J10_LoadingScreenGivesBackAnUnshotSuperArrowAndLoadsLate()
+	public void LoadingScreenGivesBackAnUnshotSuperArrowAndLoadsLate()
 	{
 		PlayerPrefs.SetInt("SelectedPowerUpArrow", 1);
 		PlayerPrefs.SetInt("TotalSuperArrowUsed", 2);

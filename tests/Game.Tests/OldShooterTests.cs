@@ -79,7 +79,7 @@ public class OldShooterTests : Scene
 	}
 
 	[Fact]
-	public void J30_LevelManagerBuildsTheStageLevel()
+	public void LevelManagerBuildsTheStageLevel()
 	{
 		Load(OldShooter);
 		GameObject level = Find("Stage10Level4(Clone)");
@@ -96,7 +96,7 @@ public class OldShooterTests : Scene
 	}
 
 	[Fact]
-	public void J30_APullFillsThePowerBarAndTheReleaseShootsTheArrow()
+	public void APullFillsThePowerBarAndTheReleaseShootsTheArrow()
 	{
 		Host.SetPlatform(RuntimePlatform.Android);
 		Load(OldShooter);

@@ -7,7 +7,7 @@ public class PowerUpTests : GameScene
 	static bool FireShown { get { return Find("Fire").renderer.enabled; } }
 
 	[Fact]
-	public void J24_ASuperArrowIsSelectedGivenBackAndShotWithFire()
+	public void ASuperArrowIsSelectedGivenBackAndShotWithFire()
 	{
 		PlayerPrefs.SetInt("SuperArrows", 3);
 		StartGame();
@@ -36,7 +36,7 @@ public class PowerUpTests : GameScene
 	}
 
 	[Fact]
-	public void J24_WithoutSuperArrowsTheButtonOpensThePurchase()
+	public void WithoutSuperArrowsTheButtonOpensThePurchase()
 	{
 		StartGame();
 		Click("ArrowSelectButton");
@@ -45,7 +45,7 @@ public class PowerUpTests : GameScene
 	}
 
 	[Fact]
-	public void J24_LeavingWithASelectedArrowGivesItBack()
+	public void LeavingWithASelectedArrowGivesItBack()
 	{
 		PlayerPrefs.SetInt("SuperArrows", 3);
 		StartGame();
@@ -58,7 +58,7 @@ public class PowerUpTests : GameScene
 	}
 
 	[Fact]
-	public void J25_SuperArrowPurchaseSpendsCoinsOrAsksTheStore()
+	public void SuperArrowPurchaseSpendsCoinsOrAsksTheStore()
 	{
 		PlayerPrefs.SetInt("totalCoins", 1500);
 		StartGame();
@@ -85,7 +85,7 @@ public class PowerUpTests : GameScene
 	static int Sent(int achievement) { return Platform.Requests.Count(r => r == "Send_Achievement " + achievement); }
 
 	[Fact]
-	public void J26_MatchesAndBeatenBestsUnlockOnce()
+	public void MatchesAndBeatenBestsUnlockOnce()
 	{
 		PlayerPrefs.SetInt("TotalPlayMatch", 39);
 		PlayerPrefs.SetInt("TotalBeat", 15);
@@ -113,7 +113,7 @@ public class PowerUpTests : GameScene
 	}
 
 	[Fact]
-	public void J26_BullsEyesHatTricksAndBigGamesUnlock()
+	public void BullsEyesHatTricksAndBigGamesUnlock()
 	{
 		PlayerPrefs.SetInt("HITBullEyeCount", 17);
 		PlayerPrefs.SetInt("HithatrickShot", 19);
@@ -146,7 +146,7 @@ public class PowerUpTests : GameScene
 	}
 
 	[Fact]
-	public void J26_ChallengesDoneUnlock()
+	public void ChallengesDoneUnlock()
 	{
 		for (int n = 2; n <= 15; n++) PlayerPrefs.SetInt("Nochallenge" + n, 1);
 		Assert.True(ChallengeTests.Plays(1, Ten, Six));
@@ -158,7 +158,7 @@ public class PowerUpTests : GameScene
 	static int RatingsAsked() { return Platform.Requests.Count(r => r == "RateApplication "); }
 
 	[Fact]
-	public void J27_APlayCountPastTheReviewCounterAsksOnce()
+	public void APlayCountPastTheReviewCounterAsksOnce()
 	{
 		PlayerPrefs.SetInt("ReviewPoint", 5);
 		PlayerPrefs.SetInt("LevelToLoad", 1);
@@ -172,7 +172,7 @@ public class PowerUpTests : GameScene
 	}
 
 	[Fact]
-	public void J27_AChallengeWinPastItsReviewCounterAsks()
+	public void AChallengeWinPastItsReviewCounterAsks()
 	{
 		PlayerPrefs.SetInt("ReviewPoint", 3);
 		Assert.True(ChallengeTests.Plays(1, Ten, Six));
@@ -181,7 +181,7 @@ public class PowerUpTests : GameScene
 	}
 
 	[Fact]
-	public void J27_EveryThirdChallengeWinAsks()
+	public void EveryThirdChallengeWinAsks()
 	{
 		int asked = 0;
 		for (int win = 0; win < 3; win++)

@@ -49,7 +49,7 @@ public class ViewMenuTests : Scene
 	}
 
 	[Fact]
-	public void J31_GuiMenuButtonsLoadThe3DAnd2DViews()
+	public void GuiMenuButtonsLoadThe3DAnd2DViews()
 	{
 		Load(ViewMenu);
 		Host.Run(4f);
@@ -63,7 +63,7 @@ public class ViewMenuTests : Scene
 	}
 
 	[Fact]
-	public void J31_ModeButtonsSetThePhysicsAndLoadTheirScenes()
+	public void ModeButtonsSetThePhysicsAndLoadTheirScenes()
 	{
 		Load(ModeMenu);
 		Click("ClassicModeBUTTON", 0.1f);
@@ -79,7 +79,7 @@ public class ViewMenuTests : Scene
 	}
 
 	[Fact]
-	public void J31_LoadGuiSceneLoadsScene1AtItsStart()
+	public void LoadGuiSceneLoadsScene1AtItsStart()
 	{
 		Load(Boot);
 		Assert.Equal(1, Application.loadedLevel);
