@@ -357,8 +357,8 @@ public class ChallengeManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Registered in Start on EventManager's _timelimit for timed challenges; decides complete or
-	/// not complete.
+	/// Registered in Start on EventManager's _timelimit for timed challenges, and run by ShowResult
+	/// after the last arrow of an untimed one; decides complete or not complete.
 	/// </summary>
 	public void CheckTimeLimit ()
 	{
@@ -375,13 +375,6 @@ public class ChallengeManager : MonoBehaviour
 	IEnumerator ShowResult ()
 	{
 		yield return new WaitForSeconds (_arrow_generation_Delay);
-		bool challengeComplete = mCheckChallengeStatus.CheckChallengeComplete (PlayerPrefs.GetInt ("CurrentChallenge"));
-		if (challengeComplete) {
-			GameManager.instance.SetGameStatus (GameManager.eGameStatus.ChallengeComplete);
-			Debug.Log ("com");
-		} else {
-			GameManager.instance.SetGameStatus (GameManager.eGameStatus.ChallengeNotComplete);
-			Debug.Log ("Notcom");
-		}
+		CheckTimeLimit ();
 	}
 }
