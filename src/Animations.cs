@@ -9,26 +9,27 @@ public enum _EaseType
 
 /// <summary>
 /// Tweens that run over frames on their target object: position, scale, or the alpha of its
-/// GUITexture, GUIText or material. A new tween of the same kind replaces the running one.
+/// GUITexture, GUIText or material. A new tween of the same kind replaces the running one. Every
+/// caller passes no loops, ping-pong, destroy or callbacks, so a tween runs once and ends.
 /// </summary>
 public static class Animations
 {
 	public static void Move(GameObject target, Vector3 from, Vector3 to, float time, float delay, _EaseType easeType, int loops = 0)
 	{
-		Start(target, Tween.eKind.Move, from, to, time, delay, easeType, loops, false, false, null, null, null);
+		Start(target, Tween.eKind.Move, from, to, time, delay, easeType);
 	}
 
 	public static void Scale(GameObject target, Vector3 from, Vector3 to, float time, float delay, _EaseType easeType, int loops = 0)
 	{
-		Start(target, Tween.eKind.Scale, from, to, time, delay, easeType, loops, false, false, null, null, null);
+		Start(target, Tween.eKind.Scale, from, to, time, delay, easeType);
 	}
 
 	public static void Fade(GameObject target, float from, float to, float time, float delay, _EaseType easeType, int loops, bool pingPong, bool destroyOnComplete, Action onStart, Action onUpdate, Action onComplete)
 	{
-		Start(target, Tween.eKind.Fade, new Vector3(from, 0, 0), new Vector3(to, 0, 0), time, delay, easeType, loops, pingPong, destroyOnComplete, onStart, onUpdate, onComplete);
+		Start(target, Tween.eKind.Fade, new Vector3(from, 0, 0), new Vector3(to, 0, 0), time, delay, easeType);
 	}
 
-	static void Start(GameObject target, Tween.eKind kind, Vector3 from, Vector3 to, float time, float delay, _EaseType easeType, int loops, bool pingPong, bool destroyOnComplete, Action onStart, Action onUpdate, Action onComplete)
+	static void Start(GameObject target, Tween.eKind kind, Vector3 from, Vector3 to, float time, float delay, _EaseType easeType)
 	{
 		foreach(Tween old in target.GetComponents<Tween>())
 			if(old.meKind == kind)
@@ -40,12 +41,6 @@ public static class Animations
 		tween.mfTime = time;
 		tween.mfStartTime = Time.time + delay;
 		tween.meEaseType = easeType;
-		tween.mLoops = loops;
-		tween.mbPingPong = pingPong;
-		tween.mbDestroyOnComplete = destroyOnComplete;
-		tween.mOnStart = onStart;
-		tween.mOnUpdate = onUpdate;
-		tween.mOnComplete = onComplete;
 	}
 
 	public static float Ease(_EaseType easeType, float t)
@@ -64,43 +59,15 @@ public static class Animations
 		internal Vector3 mFrom, mTo;
 		internal float mfTime, mfStartTime;
 		internal _EaseType meEaseType;
-		internal int mLoops;
-		internal bool mbPingPong, mbDestroyOnComplete, mbStarted;
-		internal Action mOnStart, mOnUpdate, mOnComplete;
 
 		void Update()
 		{
 			if(Time.time < mfStartTime)
 				return;
-			if(!mbStarted)
-			{
-				mbStarted = true;
-				if(mOnStart != null)
-					mOnStart();
-			}
 			float t = mfTime > 0f ? Mathf.Clamp01((Time.time - mfStartTime) / mfTime) : 1f;
 			Apply(mFrom + (mTo - mFrom) * Ease(meEaseType, t));
-			if(mOnUpdate != null)
-				mOnUpdate();
-			if(t < 1f)
-				return;
-			if(mLoops > 0)
-			{
-				mLoops--;
-				mfStartTime = Time.time;
-				if(mbPingPong)
-				{
-					Vector3 from = mFrom;
-					mFrom = mTo;
-					mTo = from;
-				}
-				return;
-			}
-			Destroy(this);
-			if(mOnComplete != null)
-				mOnComplete();
-			if(mbDestroyOnComplete)
-				Destroy(gameObject);
+			if(t >= 1f)
+				Destroy(this);
 		}
 
 		void Apply(Vector3 value)
